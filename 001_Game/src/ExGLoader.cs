@@ -1,0 +1,52 @@
+using FairyGUI;
+using UnityEngine;
+using Game;
+using LorbeTro;
+
+public class ExGLoader : GLoader
+{
+    public ExGLoader()
+    {
+    }
+
+    protected override void LoadExternal()
+    {
+        __GuiManager __guiMgr = (__GuiManager)SimpleFacade.Instance().GuiManager;
+        __guiMgr.LoadIcon(this.url, new LoadCompleteCallback(OnLoadSuccess), new LoadErrorCallback(OnLoadFail));
+    }
+
+    protected override void FreeExternal(NTexture texture)
+    {
+        // Releases this loader's reference instead of destroying the texture, because other
+        // loaders may hold the same texture.
+        texture.refCount--;
+    }
+
+    // -------------------------    Private Method   -------------------------
+    void OnLoadSuccess(NTexture texture,string texture_url)
+    {
+        if (string.IsNullOrEmpty(this.url))
+            return;
+        // A reply for an earlier url is dropped, since the url can change while the icon loads.
+        // Disposed loaders are skipped as well.
+        if (!this.displayObject.isDisposed && texture_url == this.url)
+        {
+            onExternalLoadSuccess(texture);
+        }
+    }
+
+    void OnLoadFail(string failed_url)
+    {
+        this.onExternalLoadFailed();
+    }
+}
+
+internal class LoadItem
+{
+    public string url;
+    public int resourceid;
+    public string asset_bundle;
+    public string asset_name;
+    public LoadCompleteCallback onSuccess;
+    public LoadErrorCallback onFail;
+}
