@@ -7,7 +7,6 @@ using System.Collections.Generic;
 
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 /*
  * 游戏资源管理器
@@ -293,6 +292,7 @@ public sealed class Archiver : ICoroutine {
 			// Sets the total that LOADED progress reports against, e.g. 3 lines give 1/3, 2/3,
 			// 3/3.
 			totalFileCount = allLines.Length;
+			if (null != m_extractResourceHandler) { m_extractResourceHandler(EXTRACT_TYPE.BEGAN, totalFileCount, null, totalFileCount); }
 			Facade.SharedInstance().ThreadManager.StartCoroutine(DownloadNextFile());
 		}
 		

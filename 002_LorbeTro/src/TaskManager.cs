@@ -66,11 +66,11 @@ namespace LorbeTro
 
         [NoToExport]
         public void AddTaskHandler(IExecute handler)
-        { }
+        { m_taskHandlerList.Add(handler); }
 
         [NoToExport]
         public void RemoveTaskHandler(IExecute handler)
-        { }
+        { m_taskHandlerList.Remove(handler); }
 
         private IList<IExecute> m_taskHandlerList = null;
     }

@@ -35,7 +35,7 @@ namespace LorbeTro
 
         public void DoRun(IRunnable runnable)
 
-        {}
+        { RunAsync(runnable.Run); }
 
         [NoToExport]
         public override void Execute()

@@ -59,7 +59,7 @@ namespace Game
         /// <param name="text">文件名</param>
         public void OnExtractResourceHandler(Archiver.EXTRACT_TYPE type, int index, string text, int size = 0)
         {
-            // The panel is created lazily on the first event of any type, so a COMPLETE arriving
+            // The panel is created lazily on the first event of any type, so a COMPLETED arriving
             // first still creates and then cleans up a panel.
             if (m_extractPanel == null)
             {
@@ -67,14 +67,14 @@ namespace Game
                 m_extractPanel.Initialize();
             }
 
-            if (type == Archiver.EXTRACT_TYPE.INIT_TOTAL_COUNT) {
+            if (type == Archiver.EXTRACT_TYPE.BEGAN) {
                 m_extractPanel.OnInitTotalCount (index);
-            } else if (type == Archiver.EXTRACT_TYPE.UPDATE_PROGRESS) {
+            } else if (type == Archiver.EXTRACT_TYPE.LOADED) {
                 m_extractPanel.OnProgressUpdate (index, text, size);
-            } else if (type == Archiver.EXTRACT_TYPE.UNZIP_PROGRESS) {
+            } else if (type == Archiver.EXTRACT_TYPE.UNZIP) {
                 m_extractPanel.OnUnzipUpdate (index, text, size);
             }
-            else if (type == Archiver.EXTRACT_TYPE.COMPLETE)
+            else if (type == Archiver.EXTRACT_TYPE.COMPLETED)
             {
                 // Clears the panel before continuing, so a later extraction run builds a fresh
                 // one.
@@ -84,7 +84,7 @@ namespace Game
                     m_extractPanel = null;
                 }
 
-                // COMPLETE is the only path into the backup check and Startup from this handler.
+                // COMPLETED is the only path into the backup check and Startup from this handler.
                 OnPreparedInitialized();
             }
         }
@@ -118,7 +118,7 @@ namespace Game
         {
             Archiver archiver = Archiver.Instance();
 
-            // Unhooks the handler so a repeated COMPLETE event cannot start the engine a second
+            // Unhooks the handler so a repeated COMPLETED event cannot start the engine a second
             // time.
             archiver.RemoveExtractResourceHandler(OnExtractResourceHandler);
 

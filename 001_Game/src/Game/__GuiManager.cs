@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using System;
 using FairyGUI;
-using FairyGUI.Dync;
-using AssetBundles;
 using LuaInterface;
 using UnityEngine.UI;
 
@@ -54,7 +52,7 @@ namespace Game
 		}
 
 		void Awake() {
-			UIObjectFactory.SetLoaderExtension(typeof(Game.ExGLoader));
+			UIObjectFactory.SetLoaderExtension(typeof(ExGLoader));
 			// This loop runs for the component's whole life and evicts idle pooled icons every
 			// POOL_CHECK_TIME seconds.
 			StartCoroutine(this.FreeIdleIcons());

@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine.AI's NavMeshPath and UnityEngine.UI's Button (the engine can't be
+// had): plain objects; the game only names the types.
+namespace UnityEngine.AI
+{
+    public sealed class NavMeshPath
+    {
+        public Vector3[] corners { get; set; } = new Vector3[0];
+        public void ClearCorners() { corners = new Vector3[0]; }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Button : MonoBehaviour { }
+}
