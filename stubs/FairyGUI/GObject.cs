@@ -230,13 +230,27 @@ namespace FairyGUI
 
     public class GTextField : GObject
     {
-        public string text { get; set; } = string.Empty;
+        string m_text = string.Empty;
+
+        /// <summary>Nothing is drawn: the console shows each new text instead.</summary>
+        public string text
+        {
+            get { return m_text; }
+            set { if (value != m_text) UnityEngine.Debug.Log("[ui] " + name + ": " + value); m_text = value; }
+        }
     }
 
     public class GProgressBar : GComponent
     {
+        double m_value;
         public double max { get; set; } = 100;
-        public double value { get; set; }
+
+        /// <summary>Nothing is drawn: the console shows each new value instead.</summary>
+        public double value
+        {
+            get { return m_value; }
+            set { if (value != m_value) UnityEngine.Debug.Log("[ui] " + name + ": " + value + "/" + max); m_value = value; }
+        }
     }
 
     public class GGraph : GObject

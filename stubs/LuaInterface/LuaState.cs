@@ -125,6 +125,17 @@ return H
             PushHelper(L, "searcher");
             PushWrapped(L, Searcher);
             Call(L, 1, 0);
+            // print goes to the engine's log, as tolua routes it.
+            Check(L, L.LoadString("local log = ... print = function(...) local t = table.pack(...) "
+                + "for i = 1, t.n do t[i] = tostring(t[i]) end log(table.concat(t, '\\t', 1, t.n)) end", "=print"));
+            PushWrapped(L, Print);
+            Call(L, 1, 0);
+        }
+
+        static int Print(IntPtr p)
+        {
+            UnityEngine.Debug.Log(Lua.FromIntPtr(p).ToString(1, false));
+            return 0;
         }
 
         /// <summary>The state that owns L (the main state or one of its coroutines).</summary>

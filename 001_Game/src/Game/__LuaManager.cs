@@ -1,7 +1,6 @@
 using UnityEngine;
 using LorbeTro;
 using LuaInterface;
-using System.Collections.Generic;
 
 namespace Game
 {
@@ -19,11 +18,6 @@ namespace Game
         /// </summary>
         private LuaState m_state = null;
         /// <summary>
-        /// 按全局函数名缓存的函数引用
-        /// </summary>
-        private Dictionary<string, LuaFunction> m_functions = new Dictionary<string, LuaFunction>();
-
-        /// <summary>
         /// Initializes a new instance of the <see cref="Game.__LuaManager"/> class.
         /// </summary>
         public __LuaManager()
@@ -32,7 +26,7 @@ namespace Game
         }
 
         /// <summary>
-        /// 创建读取器与Lua环境并注册导出的类；非包模式下从Application.dataPath/Lua目录读取脚本
+        /// 创建读取器与Lua环境并注册导出的类
         /// </summary>
         public override bool Initialize(Facade facade)
         {
@@ -45,15 +39,12 @@ namespace Game
             m_state = new LuaState();
             m_state.Start();
             LuaBinder.Bind(m_state);
-            if (!LorbeTro.Environment.LUA_BUNDLE_MODE)
-            {
-                m_state.AddSearchPath(Application.dataPath + "/Lua");
-            }
             return true;
         }
 
         /// <summary>
-        /// 包模式下导入框架包（StartupCommand在启动处理后卸载它们）
+        /// 包模式下导入框架包（StartupCommand在启动处理后卸载它们），否则从Application.dataPath/Lua目录读取脚本；
+        /// 模式在启动前由GameConfigure设定
         /// </summary>
         public override void Startup()
         {
@@ -63,6 +54,10 @@ namespace Game
                 ImportFrameworkPacket("lua_game.unity3d");
                 ImportFrameworkPacket("lua_data.unity3d");
                 ImportFrameworkPacket("nova.unity3d");
+            }
+            else
+            {
+                m_state.AddSearchPath(Application.dataPath + "/Lua");
             }
         }
 
@@ -98,18 +93,21 @@ namespace Game
 
         public override object[] CallFunction(string funcname, params object[] args)
         {
-            LuaFunction function = null;
-            if (!m_functions.TryGetValue(funcname, out function))
+            // Looked up at each call, so a script that redefines a function is heard at once.
+            LuaFunction function = m_state.GetFunction(funcname, false);
+            if (null == function)
             {
-                function = m_state.GetFunction(funcname, false);
-                if (null == function)
-                {
-                    LorbeTro.Debugger.LogError("Lua function {0} not exists", funcname);
-                    return null;
-                }
-                m_functions.Add(funcname, function);
+                LorbeTro.Debugger.LogError("Lua function {0} not exists", funcname);
+                return null;
             }
-            return function.LazyCall(args);
+            try
+            {
+                return function.LazyCall(args);
+            }
+            finally
+            {
+                function.Dispose();
+            }
         }
 
         public override void Collect()
@@ -118,7 +116,7 @@ namespace Game
         }
 
         /// <summary>
-        /// 释放函数缓存、Lua环境与读取器
+        /// 释放Lua环境与读取器
         /// </summary>
         public override void Cleanup()
         {
@@ -133,11 +131,6 @@ namespace Game
 
         private void Close()
         {
-            foreach (LuaFunction function in m_functions.Values)
-            {
-                function.Dispose();
-            }
-            m_functions.Clear();
             if (null != m_state)
             {
                 m_state.Dispose();
