@@ -6,7 +6,8 @@ using Game;
 /// <summary>
 /// Does the engine's part and no more: sets the paths, loads scene MAIN with MAIN_CONTROLLER
 /// (GameSetting, GameController) and runs frames.
-/// Usage: example [frames] [--assets DIR] [--data DIR]; frames 0 runs until Application.Quit.
+/// Usage: example [frames] [--assets DIR] [--data DIR] [--lua FILE]; frames 0 runs until
+/// Application.Quit; FILE (a script in Assets/Lua) runs through the game's LuaManager once Lua has started.
 /// </summary>
 public static class Program
 {
@@ -15,15 +16,18 @@ public static class Program
         int frames = 0;
         string assets = null;
         string data = Path.Combine(Directory.GetCurrentDirectory(), "data");
+        string lua = null;
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--assets" && i + 1 < args.Length)
                 assets = Path.GetFullPath(args[++i]);
             else if (args[i] == "--data" && i + 1 < args.Length)
                 data = Path.GetFullPath(args[++i]);
+            else if (args[i] == "--lua" && i + 1 < args.Length)
+                lua = args[++i];
             else if (!int.TryParse(args[i], out frames))
             {
-                Console.Error.WriteLine("usage: example [frames] [--assets DIR] [--data DIR]");
+                Console.Error.WriteLine("usage: example [frames] [--assets DIR] [--data DIR] [--lua FILE]");
                 return 2;
             }
         }
@@ -53,6 +57,22 @@ public static class Program
         controller.AddComponent<GameController>();
         controller.SetActive(true);
 
+        if (lua != null)
+        {
+            while (!Application.isQuitRequested && !SimpleFacade.Instance().IsCommandExists("NE.Director.OnUpdate"))
+            {
+                PlayerLoop.RunFrame();
+                System.Threading.Thread.Sleep(30);
+            }
+            try
+            {
+                SimpleFacade.Instance().LuaManager.DoFile(lua);
+            }
+            catch (LuaInterface.LuaException e)
+            {
+                Console.Error.WriteLine(e.Message);
+            }
+        }
         PlayerLoop.Run(frames);
         return 0;
     }

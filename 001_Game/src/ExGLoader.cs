@@ -25,13 +25,15 @@ public class ExGLoader : GLoader
     // -------------------------    Private Method   -------------------------
     void OnLoadSuccess(NTexture texture,string texture_url)
     {
-        if (string.IsNullOrEmpty(this.url))
-            return;
-        // A reply for an earlier url is dropped, since the url can change while the icon loads.
-        // Disposed loaders are skipped as well.
+        // A reply for an earlier url (or for none) is dropped, since the url can change while the
+        // icon loads, and gives back the reference it took. Disposed loaders are skipped as well.
         if (!this.displayObject.isDisposed && texture_url == this.url)
         {
             onExternalLoadSuccess(texture);
+        }
+        else
+        {
+            texture.refCount--;
         }
     }
 

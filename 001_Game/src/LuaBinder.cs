@@ -11,9 +11,7 @@ public static class LuaBinder
 		L.BeginModule(null);
 		L.BeginModule("Game");
 		Game_EncoderWrap.Register(L);
-#if LUA_EXPRESSION_HELPER
 		Game_ExpressionHelperWrap.Register(L);
-#endif
 		Game_FairyLuaDelegateCopyHandlerWrap.Register(L);
 		Game_FairyLuaDelegateEventCallback1Wrap.Register(L);
 		Game_FairyLuaDelegateGTweenCallbackWrap.Register(L);
@@ -29,9 +27,7 @@ public static class LuaBinder
 		L.EndModule();
 		L.BeginModule("LorbeTro");
 		LorbeTro_EnvironmentWrap.Register(L);
-#if LUA_UPDATER
 		LorbeTro_UpdaterWrap.Register(L);
-#endif
 		L.EndModule();
 		L.BeginModule("FairyGUI");
 		FairyGUI_RichTextFieldWrap.Register(L);

@@ -165,10 +165,11 @@ public sealed class Archiver : ICoroutine {
 				// entry.
 				if (e.PercentComplete == 100F) {
 					fileCompleted += 1;
+					int completed = fileCompleted;
 					// The handler may touch UI or Lua, so it is marshalled back to the main
 					// thread.
 					Facade.SharedInstance().ThreadManager.QueueOnMainThread(() => {
-						m_extractResourceHandler(EXTRACT_TYPE.UNZIP, fileCompleted, fileName, fileCount);
+						m_extractResourceHandler(EXTRACT_TYPE.UNZIP, completed, fileName, fileCount);
 					});
 				}
 			};

@@ -278,7 +278,6 @@ namespace LorbeTro
         [NoToExport]
         public void Download(int resourceID, string url, string savePath, long totalLength, Action succCallback, Action failCallback, Downloader downloader, int sleepTime = 0)
         {
-            IsStop = false;
             m_progress = 0.0f;
 
             FileStream fileStream = null;
@@ -476,11 +475,21 @@ namespace LorbeTro
 
         public void Upload(OnHttpResponseHandler succCallback, OnHttpResponseHandler failCallback)
         {
-            FileStream fileStream = new FileStream(fileNamePath, FileMode.Open, FileAccess.Read);
+            FileStream fileStream = null;
+            try
+            {
+                fileStream = new FileStream(fileNamePath, FileMode.Open, FileAccess.Read);
+            }
+            catch (Exception e)
+            {
+                // A file that can't be opened fails the upload as a failed request does.
+                failCallback(e.ToString());
+                return;
+            }
             BinaryReader binaryReader = new BinaryReader(fileStream);
 
             string boundary = "----------" + DateTime.Now.Ticks.ToString("x");
-            byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
+            byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
 
             StringBuilder sb = new StringBuilder();
             sb.Append("--");
@@ -511,7 +520,7 @@ namespace LorbeTro
             {
                 Stream requestStream = null;
 
-                string formItem = "\r\n--" + boundary + "\r\nContent-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}\r\n";
+                string formItem = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}\r\n";
 
                 string formData = "";
 

@@ -355,11 +355,11 @@ namespace LorbeTro
         //只是自身assetbundle进行引用计数(用于assetbundle的主动卸载)
         private void UnloadAssetBundleInternal(string assetBundle, bool isThrough)
         {
+            //自身引用计数减1，等于0卸载自身assetbundle
+            AssetBundleReferencedUnRecordInternal(assetBundle);
             AssetBundle ab = GetLoadedAssetBundle(assetBundle);
             if (null == ab) return;
 
-            //自身引用计数减1，等于0卸载自身assetbundle
-            AssetBundleReferencedUnRecordInternal(assetBundle);
             // A missing key means the count dropped to zero, because UnRecordInternal removes the
             // entry rather than storing 0. isThrough is passed to AssetBundle.Unload; true also
             // destroys objects already loaded from the bundle.

@@ -193,7 +193,8 @@ namespace LorbeTro
                         {
                             m_waittingLoadSceneMapping.Remove(sceneName);
                             // 加载内容被清除，停止异步加载场景任务
-                            UnloadScene(request.sceneName);
+                            UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(request.sceneName);
+                            AddEvent(3, request.sceneName);
                             continue;
                         }
 
@@ -311,9 +312,7 @@ namespace LorbeTro
             UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(sceneName);
             m_activeSceneMapping.Remove(sceneName);
 
-            // This removes index 0 of the activation list, not necessarily the scene named in
-            // sceneName.
-            PopActivatedScene();
+            RemoveActivatedScene(sceneName);
             ResetActivatedScene();
 
             // Unload Complete & Send Event To Controller

@@ -66,7 +66,7 @@ namespace LorbeTro
             }
             catch (Exception)
             {
-                Shutdown(true);
+                Shutdown();
             }
         }
 
@@ -74,13 +74,13 @@ namespace LorbeTro
         /// 断开连接，已连接时通知所属管理器
         /// </summary>
         public void Disconnect()
-        { Shutdown(true); }
+        { Shutdown(); }
 
         /// <summary>
-        /// 静默关闭连接，不发出任何通知
+        /// 关闭连接（NetworkManager.Disconnect经由此处），与Disconnect相同
         /// </summary>
         public void Close()
-        { Shutdown(false); }
+        { Shutdown(); }
 
         private void Work(string host, int port)
         {
@@ -125,8 +125,8 @@ namespace LorbeTro
             {
             }
             // The peer closed, the read failed, or Close/Disconnect closed the socket: only the
-            // first shutdown counts, so a quiet Close stays quiet.
-            Shutdown(true);
+            // first shutdown counts, so the disconnection is reported once.
+            Shutdown();
         }
 
         private static bool ReadFully(Stream stream, byte[] buffer, int count)
@@ -149,7 +149,7 @@ namespace LorbeTro
             frame[3] = (byte)length;
         }
 
-        private void Shutdown(bool report)
+        private void Shutdown()
         {
             TcpClient client;
             bool wasConnected;
@@ -164,7 +164,7 @@ namespace LorbeTro
                 m_connected = false;
             }
             if (null != client) client.Close();
-            if (report && wasConnected) m_owner.OnDisconnection(m_fd);
+            if (wasConnected) m_owner.OnDisconnection(m_fd);
         }
 
         private NetworkManager m_owner = null;

@@ -39,6 +39,7 @@ namespace FairyGUI
 
         static List<UIPackage> s_packages = new List<UIPackage>();
         Dictionary<string, PackageItem> m_items = new Dictionary<string, PackageItem>();
+        AssetBundle m_bundle;
 
         public string name { get; private set; }
         public string id { get; private set; }
@@ -60,7 +61,8 @@ namespace FairyGUI
         }
 
         /// <summary>
-        /// Adds the package stored in the bundle as the entry "<bundle name>_fui".
+        /// Adds the package stored in the bundle as the entry "<bundle name>_fui". The package keeps
+        /// the bundle and unloads it when it is removed.
         /// </summary>
         public static UIPackage AddPackage(AssetBundle bundle)
         {
@@ -70,7 +72,10 @@ namespace FairyGUI
                 asset = bundle.LoadAsset<TextAsset>(baseName + "_fui");
             if (asset == null)
                 throw new Exception("FairyGUI: no package in bundle " + bundle.name);
-            return Add(asset.text, bundle.name);
+            UIPackage pkg = Add(asset.text, bundle.name);
+            if (pkg.m_bundle == null)
+                pkg.m_bundle = bundle;
+            return pkg;
         }
 
         public static UIPackage GetByName(string name)
@@ -84,7 +89,7 @@ namespace FairyGUI
         }
 
         /// <summary>
-        /// Removes a package by name or id; objects already created stay as they are.
+        /// Removes a package by name or id (unloading its bundle); objects already created stay as they are.
         /// </summary>
         public static void RemovePackage(string packageIdOrName)
         {
@@ -92,11 +97,14 @@ namespace FairyGUI
             if (pkg == null)
                 throw new ArgumentException("FairyGUI: invalid package name or id: " + packageIdOrName);
             s_packages.Remove(pkg);
+            if (pkg.m_bundle != null)
+                pkg.m_bundle.Unload(true);
         }
 
         public static void RemoveAllPackages()
         {
-            s_packages.Clear();
+            foreach (UIPackage pkg in s_packages.ToArray())
+                RemovePackage(pkg.name);
         }
 
         /// <summary>

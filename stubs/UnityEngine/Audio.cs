@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's audio types (the engine can't be had): AudioClip, AudioSource and
 // AudioListener keep their values and play nothing. A clip's length comes from a WAV header
-// (0 otherwise); a source counts as playing until a non-looping clip's length of game time passes.
+// (0 otherwise); a source counts as playing until a non-looping clip's length of game time passes,
+// and while a one-shot clip's length lasts (Stop ends both).
 using System;
 
 namespace UnityEngine
@@ -34,7 +35,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         bool m_playing;
-        float m_start, m_pausedAt = -1;
+        float m_start, m_pausedAt = -1, m_oneShotEnd;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
@@ -43,7 +44,7 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return m_playing && clip != null && (loop || Time.time < m_start + clip.length); }
+            get { return (m_playing && clip != null && (loop || Time.time < m_start + clip.length)) || Time.time < m_oneShotEnd; }
         }
 
         public void Play()
@@ -57,6 +58,7 @@ namespace UnityEngine
         {
             m_playing = false;
             m_pausedAt = -1;
+            m_oneShotEnd = 0;
         }
 
         public void Pause()
@@ -67,7 +69,11 @@ namespace UnityEngine
         }
 
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+            if (clip != null)
+                m_oneShotEnd = Math.Max(m_oneShotEnd, Time.time + clip.length);
+        }
 
         /// <summary>A temporary "One shot audio" object at the position, removed at the end of the frame.</summary>
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1)

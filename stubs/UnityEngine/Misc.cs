@@ -5,6 +5,7 @@ namespace UnityEngine.AI
     public sealed class NavMeshPath
     {
         public Vector3[] corners { get; set; } = new Vector3[0];
+        public NavMeshPathStatus status { get; set; } = NavMeshPathStatus.PathInvalid;
         public void ClearCorners() { corners = new Vector3[0]; }
     }
 }

@@ -133,7 +133,12 @@ namespace UnityEngine
     public class ParticleSystemRenderer : Renderer { }
 
     [RequireComponent(typeof(ParticleSystemRenderer))]
-    public class ParticleSystem : Component { }
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
 
     public class MeshFilter : Component
     {

@@ -219,6 +219,7 @@ namespace Game
             m_lateUpdateMessage = new Message("NE.Director.OnLateUpdate");
             
             m_facade.SendMessageCommand("NE.Director.OnStartup", null);
+            m_facade.SendMessageCommand("NE.Director.OnApplicationDidFinishLaunching", null);
         }
 
 

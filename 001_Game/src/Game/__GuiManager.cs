@@ -88,9 +88,10 @@ namespace Game
 						} else  {
 							if (data == null || ((object[])data)[0] == null)
 							{
-								// A failed item is not removed from the pending list and stays
-								// there.
+								// A failed item leaves the pending list too, so the next reply for
+								// its id goes to the item that is still waiting.
 								loaditem.onFail(loaditem.url);
+								item = loaditem;
 								break;
 							}
 							Texture2D tex = (Texture2D)((object[])data)[0];
