@@ -293,7 +293,9 @@ public sealed class Archiver : ICoroutine {
 			// Sets the total that LOADED progress reports against, e.g. 3 lines give 1/3, 2/3,
 			// 3/3.
 			totalFileCount = allLines.Length;
-			if (null != m_extractResourceHandler) { m_extractResourceHandler(EXTRACT_TYPE.BEGAN, totalFileCount, null, totalFileCount); }
+			if (null != m_extractResourceHandler) {
+				m_extractResourceHandler(EXTRACT_TYPE.BEGAN, totalFileCount, null, totalFileCount);
+			}
 			Facade.SharedInstance().ThreadManager.StartCoroutine(DownloadNextFile());
 		}
 		
