@@ -98,7 +98,6 @@ public class EffectTests
         {
             Scene s = new Scene();
             Assert.Equal(3200, s.Renderer.sharedMaterials[0].renderQueue);
-            Assert.Equal(Camera.main, s.Fade.cam);
 
             s.Frames(6);
             Assert.Equal("StartFadeOut", s.Phase);

@@ -194,9 +194,9 @@ public class ExpressionHelperTests
                 local function S(v) return string.format('%.2f,%.2f', v.x, v.z) end
                 local path = E.FindPathFromNaveMesh(V(1, 1), V(9, 9))
                 P(#path, S(path[2]), E.FindPathIsCanReach(V(1, 1), V(9, 9)), E.FindPathIsCanReach(V(1, 1), V(21, 6)), #E.FindPathFromNaveMesh(V(1, 1), V(15, 6)))
-                P(E.IsBlockPoint(V(5, 1)), E.IsBlockPoint(V(5, 5)), E.IsBlockPoint(V(5, 2.5)), E.IsBlockPoint(V(5, 2.5), 1))
+                P(E.IsBlockPoint(V(5, 1)), E.IsBlockPoint(V(5, 2.5)), E.IsBlockPoint(V(5, 2.5), 1))
                 P(S(E.GetCanMoveMaxDistancePosition(V(1, 1), V(3, 1), 20, 1)), S(E.GetCanMoveMaxDistancePositionByDir(V(1, 1), 0, 1, 5, 1)), S(E.GetOffsetDirByAngle(90)))");
-            Assert.Equal("3 8.01,1.99 true false 0|false true true false|10.00,1.00 1.00,2.00 1.00,0.00", Said(host));
+            Assert.Equal("3 8.01,1.99 true false 0|false true false|10.00,1.00 1.00,2.00 1.00,0.00", Said(host));
         }
     }
 

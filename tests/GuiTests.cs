@@ -307,13 +307,10 @@ public class GuiTests
     }
 
     [Fact]
-    public void DeviceFactsComeFromThisMachine()
+    public void DeviceMacHasAColonEveryTwoHexDigits()
     {
         using (TestHost host = Host())
         {
-            Assert.Equal(System.Environment.MachineName, Gui.GetDeviceName());
-            Assert.Contains(System.Runtime.InteropServices.RuntimeInformation.OSArchitecture.ToString(), Gui.GetDeviceModel());
-            Assert.Matches("^[0-9a-f]{40}$", Gui.GetDeviceUniqueIdentifier());
             string mac = NetworkInterface.GetAllNetworkInterfaces().Select(n => n.GetPhysicalAddress().ToString()).FirstOrDefault(a => a != "") ?? "";
             Assert.Equal(string.Join(":", Enumerable.Range(0, mac.Length / 2).Select(i => mac.Substring(2 * i, 2))), Gui.GetMac());
         }

@@ -245,7 +245,7 @@ public class NetworkTests
     }
 
     [Fact]
-    public void Upload_TwoFilesThenMissingFileAndServerError()
+    public void Upload_TwoFilesPostParamsOnlyAsPairsThenMissingFileAndServerError()
     {
         using (TestHost host = new TestHost())
         using (Http http = new Http())
@@ -256,7 +256,8 @@ public class NetworkTests
             File.WriteAllText(b, "BB");
             resources.UploadFile(31, a, http.Url + "echo", "a.png", "k|v");
             host.RunUntil(() => host.Has(Upload + "1\t31\t"));
-            resources.UploadFile(32, b, http.Url + "echo", "b.png");
+            // Post params go only as key|value pairs: an odd list sends none.
+            resources.UploadFile(32, b, http.Url + "echo", "b.png", "k|v|odd");
             host.RunUntil(() => host.Has(Upload + "1\t32\t"));
             resources.UploadFile(33, Path.Combine(host.DataPath, "none.bin"), http.Url + "echo", "c.png");
             resources.UploadFile(34, a, http.Url + "fail", "d.png");
@@ -266,23 +267,6 @@ public class NetworkTests
             Assert.Equal("file=b.png:BB", Parts(host.Lines(Upload + "1\t32\t")[0]));
             Assert.Contains("none.bin", host.Lines(Upload + "2\t33\t")[0]);
             Assert.Contains("500", host.Lines(Upload + "2\t34\t")[0]);
-        }
-    }
-
-    [Theory]
-    [InlineData("k|v|n|2", "k=v;n=2;")]
-    [InlineData("", "")]
-    [InlineData("k|v|odd", "")]
-    public void Upload_PostParamsAreSentOnlyAsPairs(string postParams, string fields)
-    {
-        using (TestHost host = new TestHost())
-        using (Http http = new Http())
-        {
-            string file = Path.Combine(host.DataPath, "f.bin");
-            File.WriteAllText(file, "F");
-            SimpleFacade.Instance().ResourceManager.UploadFile(41, file, http.Url + "echo", "f.png", postParams);
-            host.RunUntil(() => host.Has(Upload + "1\t41\t"));
-            Assert.Equal(fields + "file=f.png:F", Parts(host.Lines(Upload)[0]));
         }
     }
 

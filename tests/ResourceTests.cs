@@ -97,7 +97,7 @@ public class ResourceTests
             List<string> lines = host.Lines("OnResourceWasAwakened");
             Assert.Equal(5, lines.Count);
             Assert.Equal(Lua("ResourceHandler.OnResourceWasAwakened", 10001, "Hero (UnityEngine.GameObject)"), lines[0]);
-            Assert.StartsWith(Lua("ResourceHandler.OnResourceWasAwakened", 10002, "table: "), lines[1]);
+            Assert.StartsWith(Lua("ResourceHandler.OnResourceWasAwakened", 10002, "UnityEngine.Object[]"), lines[1]);
             Assert.Equal(Lua("ResourceHandler.OnResourceWasAwakened", 10003, "cry (UnityEngine.AudioClip)"), lines[2]);
             Assert.Equal(Lua("ResourceHandler.OnResourceWasAwakened", 10004, "cry (UnityEngine.AudioClip)"), lines[3]);
             Assert.Equal(Lua("ResourceHandler.OnResourceWasAwakened", 10005, "monster.unity3d (UnityEngine.AssetBundle)"), lines[4]);

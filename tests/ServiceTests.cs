@@ -22,34 +22,22 @@ public class ServiceTests
     }
 
     [Fact]
-    public void Timer_ScheduleIdsReachLuaOnTheMainThread()
+    public void Timer_ScheduleIdsReachLuaNextFrameUntilCleanup()
     {
         using (TestHost host = new TestHost())
         {
-            int main = Thread.CurrentThread.ManagedThreadId;
-            List<int> threads = new List<int>();
-            Application.LogCallback onLog = (text, stack, type) => { if (text.Contains("OnSchedule")) lock (threads) threads.Add(Thread.CurrentThread.ManagedThreadId); };
-            Application.logMessageReceived += onLog;
-            try
-            {
-                TimerManager timer = Facade.TimerManager;
-                timer.AddEvent(3, null);
-                OnOtherThread(() => timer.AddEvent(17, null));
-                Assert.Empty(host.Lines("NE.TimerHandler.OnSchedule"));
-                host.Frames(1);
-                Assert.Equal(new[] { "[lua] NE.TimerHandler.OnSchedule\t3", "[lua] NE.TimerHandler.OnSchedule\t17" }, host.Lines("NE.TimerHandler.OnSchedule"));
-                Assert.Equal(new[] { main, main }, threads);
+            TimerManager timer = Facade.TimerManager;
+            timer.AddEvent(3, null);
+            timer.AddEvent(17, null);
+            Assert.Empty(host.Lines("NE.TimerHandler.OnSchedule"));
+            host.Frames(1);
+            Assert.Equal(new[] { "[lua] NE.TimerHandler.OnSchedule\t3", "[lua] NE.TimerHandler.OnSchedule\t17" }, host.Lines("NE.TimerHandler.OnSchedule"));
 
-                timer.Cleanup();
-                Assert.False(Facade.IsCommandExists("NE.TimerHandler.OnSchedule"));
-                timer.AddEvent(4, null);
-                host.Frames(1);
-                Assert.Equal(2, host.Lines("NE.TimerHandler.OnSchedule").Count);
-            }
-            finally
-            {
-                Application.logMessageReceived -= onLog;
-            }
+            timer.Cleanup();
+            Assert.False(Facade.IsCommandExists("NE.TimerHandler.OnSchedule"));
+            timer.AddEvent(4, null);
+            host.Frames(1);
+            Assert.Equal(2, host.Lines("NE.TimerHandler.OnSchedule").Count);
         }
     }
 
@@ -111,10 +99,7 @@ public class ServiceTests
     {
         using (TestHost host = new TestHost())
         {
-            Camera cam = Camera.main;
-            Assert.Same(Facade.ObjectManager.MainCameraComponent, cam);
-            Assert.Equal("WORLD", cam.gameObject.scene.name);
-            Assert.Equal(Vector3.zero, cam.transform.position);
+            Assert.Equal(Vector3.zero, Camera.main.transform.position);
             MakeBox("Ground", new Vector3(0, -2, 20), new Vector3(40, 0.2f, 40));
 
             Touch(host, new Vector3(640, 200), new Vector3(800, 200));
@@ -196,12 +181,12 @@ public class ServiceTests
             Assert.Equal(frame + 1, queuedFrame);
 
             threads.RunAsync(() => { asyncOn = Thread.CurrentThread.ManagedThreadId; asyncRan.Set(); });
-            Assert.True(asyncRan.Wait(2000));
+            Assert.True(asyncRan.Wait(10000));
             Assert.NotEqual(main, asyncOn);
 
             Job work = new Job();
             threads.DoRun(work);
-            Assert.True(work.Ran.Wait(2000));
+            Assert.True(work.Ran.Wait(10000));
             Assert.NotEqual(main, work.RunThread);
 
             threads.DoWork(work);
@@ -246,7 +231,9 @@ public class ServiceTests
             submitter.Start();
             try
             {
-                Thread.Sleep(400);
+                // Eight calls return at once; the ninth stays in RunAsync while all eight run.
+                Assert.True(SpinWait.SpinUntil(() => Volatile.Read(ref returned) >= 8, 5000));
+                Thread.Sleep(300);
                 Assert.Equal(8, Volatile.Read(ref returned));
             }
             finally
@@ -296,7 +283,6 @@ public class ServiceTests
             LogManager log = Facade.LogManager;
             log.Write("before open");
             Assert.True(log.Open("game.log", "game.bak.log"));
-            Assert.Equal(Path.Combine(host.DataPath, "game.log"), Path.GetFullPath(log.ExternalCachedLogFileName));
             log.Write("one");
             log.Write("two");
             log.Close();

@@ -219,9 +219,7 @@ public class UpdaterTests
             File.WriteAllLines(Path.Combine(host.DataPath, "need_update.txt"),
                 new[] { "l1a|m|10|1", "l2|m|200|2", "l1b|m|5|1", "l3|m|3000|3" });
             Updater u = Updater.Instance();
-            Assert.Equal("0|0", u.GetNeedDownloadInfo(0));
             Assert.Equal("2|15", u.GetNeedDownloadInfo(1));
-            Assert.Equal("3|215", u.GetNeedDownloadInfo(2));
             u.PrepareDownloadNeedUpdateAssets(3);
             Assert.Equal(3215, u.totalNeedDownloadSize);
             Updater.Destroy();

@@ -18,7 +18,6 @@ namespace LorbeTro
     {
         public enum UPDATE_TYPE
         {
-            UNKNOWN = 0,
             LATEST = 1,     // 本地资源已是最新
             UPDATE = 2,     // 服务器上有更新的资源版本
             FAILED = 3,     // 核对失败（网络错误或应答无法识别）

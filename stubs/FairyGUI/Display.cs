@@ -12,7 +12,6 @@ namespace FairyGUI
             scale = new Vector2(1, 1);
         }
 
-        public string name;
         public Vector2 scale { get; set; }
         public bool isDisposed { get; private set; }
 
@@ -64,9 +63,6 @@ namespace FairyGUI
         public int width { get { return nativeTexture != null ? nativeTexture.width : 0; } }
         public int height { get { return nativeTexture != null ? nativeTexture.height : 0; } }
 
-        public void AddRef() { refCount++; }
-        public void ReleaseRef() { refCount--; }
-
         /// <summary>
         /// Drops the engine texture; the NTexture stays usable as an empty one.
         /// </summary>
@@ -81,24 +77,11 @@ namespace FairyGUI
     {
     }
 
+    /// <summary>
+    /// Only handed around: nothing reads a format's values.
+    /// </summary>
     public class TextFormat
     {
-        public string font;
-        public int size = 12;
-        public Color color = new Color(0, 0, 0, 1);
-        public bool bold;
-        public bool italic;
-        public bool underline;
-
-        public void CopyFrom(TextFormat source)
-        {
-            font = source.font;
-            size = source.size;
-            color = source.color;
-            bold = source.bold;
-            italic = source.italic;
-            underline = source.underline;
-        }
     }
 
     public class TextField : DisplayObject
@@ -108,19 +91,9 @@ namespace FairyGUI
     }
 
     /// <summary>
-    /// A picture that stands for one character code in rich text (see RichTextField.emojies).
+    /// A picture for one character code in rich text (see RichTextField.emojies); only its type is used.
     /// </summary>
     public class Emoji
     {
-        public string url;
-        public int width;
-        public int height;
-
-        public Emoji(string url, int width = 0, int height = 0)
-        {
-            this.url = url;
-            this.width = width;
-            this.height = height;
-        }
     }
 }

@@ -11,10 +11,6 @@ namespace FairyGUI
         NTexture m_texture;
         NTexture m_externalTexture;
 
-        public GLoader()
-        {
-        }
-
         /// <summary>
         /// The package item shown when url is a "ui://" url (null otherwise or when it is missing).
         /// </summary>

@@ -9,9 +9,7 @@ namespace FairyGUI
 {
     public enum RelationType
     {
-        Width,
-        Height,
-        Size,
+        Size = 2,
     }
 
     public class GObject : EventDispatcher
@@ -19,7 +17,7 @@ namespace FairyGUI
         protected float m_width;
         protected float m_height;
         EventListener m_onClick;
-        List<KeyValuePair<GObject, RelationType>> m_dependents = new List<KeyValuePair<GObject, RelationType>>();
+        List<GObject> m_dependents = new List<GObject>();
         List<GObject> m_targets = new List<GObject>();
 
         public GObject()
@@ -40,7 +38,7 @@ namespace FairyGUI
 
         public EventListener onClick
         {
-            get { return m_onClick ?? (m_onClick = new EventListener(this, "onClick")); }
+            get { return m_onClick ?? (m_onClick = new EventListener()); }
         }
 
         public GComponent asCom { get { return this as GComponent; } }
@@ -65,14 +63,8 @@ namespace FairyGUI
         /// </summary>
         public void AddRelation(GObject target, RelationType relationType)
         {
-            target.m_dependents.Add(new KeyValuePair<GObject, RelationType>(this, relationType));
+            target.m_dependents.Add(this);
             m_targets.Add(target);
-        }
-
-        public void RemoveRelation(GObject target, RelationType relationType)
-        {
-            target.m_dependents.Remove(new KeyValuePair<GObject, RelationType>(this, relationType));
-            m_targets.Remove(target);
         }
 
         /// <summary>
@@ -92,10 +84,10 @@ namespace FairyGUI
             if (parent != null)
                 parent.RemoveChild(this);
             foreach (GObject t in m_targets)
-                t.m_dependents.RemoveAll(p => p.Key == this);
+                t.m_dependents.RemoveAll(p => p == this);
             m_targets.Clear();
-            foreach (KeyValuePair<GObject, RelationType> p in m_dependents)
-                p.Key.m_targets.Remove(this);
+            foreach (GObject p in m_dependents)
+                p.m_targets.Remove(this);
             m_dependents.Clear();
             displayObject.Dispose();
         }
@@ -105,12 +97,8 @@ namespace FairyGUI
             float dw = width - oldWidth, dh = height - oldHeight;
             if (dw == 0 && dh == 0)
                 return;
-            foreach (KeyValuePair<GObject, RelationType> p in m_dependents.ToArray())
-            {
-                GObject d = p.Key;
-                bool w = p.Value != RelationType.Height, h = p.Value != RelationType.Width;
-                d.SetSize(d.width + (w ? dw : 0), d.height + (h ? dh : 0));
-            }
+            foreach (GObject d in m_dependents.ToArray())
+                d.SetSize(d.width + dw, d.height + dh);
         }
     }
 
@@ -153,7 +141,6 @@ namespace FairyGUI
         public void AddController(Controller controller)
         {
             m_controllers.Add(controller);
-            controller.parent = this;
         }
 
         public Controller GetController(string name)
@@ -177,7 +164,6 @@ namespace FairyGUI
         {
             MatchWidthOrHeight,
             MatchWidth,
-            MatchHeight,
         }
 
         /// <summary>
@@ -208,7 +194,7 @@ namespace FairyGUI
 
         /// <summary>
         /// Scales a design of designWidth x designHeight to the screen: MatchWidth fits the widths,
-        /// MatchHeight the heights, and the default takes the smaller of the two factors.
+        /// and the default takes the smaller of the two factors.
         /// </summary>
         public void SetContentScaleFactor(int designResolutionX, int designResolutionY, UIContentScaler.ScreenMatchMode screenMatchMode = UIContentScaler.ScreenMatchMode.MatchWidthOrHeight)
         {
@@ -216,8 +202,6 @@ namespace FairyGUI
             float sx = (float)Screen.width / designResolutionX, sy = (float)Screen.height / designResolutionY;
             if (screenMatchMode == UIContentScaler.ScreenMatchMode.MatchWidth)
                 UIContentScaler.scaleFactor = sx;
-            else if (screenMatchMode == UIContentScaler.ScreenMatchMode.MatchHeight)
-                UIContentScaler.scaleFactor = sy;
             else
                 UIContentScaler.scaleFactor = Math.Min(sx, sy);
             OnSizeChanged(oldWidth, oldHeight);
@@ -255,15 +239,11 @@ namespace FairyGUI
 
     public class GGraph : GObject
     {
-        public int lineSize;
-        public Color lineColor;
         public Color fillColor;
 
         public void DrawRect(float aWidth, float aHeight, int lineSize, Color lineColor, Color fillColor)
         {
             SetSize(aWidth, aHeight);
-            this.lineSize = lineSize;
-            this.lineColor = lineColor;
             this.fillColor = fillColor;
         }
     }
@@ -282,7 +262,6 @@ namespace FairyGUI
         }
 
         public string name;
-        public GComponent parent { get; internal set; }
         public int pageCount { get; private set; }
 
         public int selectedIndex

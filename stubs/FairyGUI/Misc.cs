@@ -1,6 +1,5 @@
 // Stand-in for FairyGUI's callback delegates and the small classes that carry them (FairyGUI can't
 // be had): list, transition and tween callbacks, GTweener, TreeView/TreeNode, and RotationGesture.
-using System;
 
 namespace FairyGUI
 {
@@ -24,25 +23,20 @@ namespace FairyGUI
 
     public class TreeNode
     {
-        public object data;
     }
 
     /// <summary>
-    /// Two-finger turn on a host object. No touches are read here: a host or test reports the turn
-    /// with Rotate(angle) and its end with Release(); nothing happens while the gesture is disabled.
+    /// Two-finger turn on a host object. No touches are read here, so the gesture never fires:
+    /// its values are only kept.
     /// </summary>
     public class RotationGesture : EventDispatcher
     {
-        bool m_enabled;
-        bool m_started;
-
         public RotationGesture(GObject host)
         {
             this.host = host;
-            onBegin = new EventListener(this, "onRotationBegin");
-            onEnd = new EventListener(this, "onRotationEnd");
-            onAction = new EventListener(this, "onRotationAction");
-            Enable(true);
+            onBegin = new EventListener();
+            onEnd = new EventListener();
+            onAction = new EventListener();
         }
 
         /// <summary>
@@ -51,7 +45,7 @@ namespace FairyGUI
         public float rotation;
 
         /// <summary>
-        /// Angle turned by the last step, in degrees (whole degrees when snapping).
+        /// Angle turned by the last step, in degrees.
         /// </summary>
         public float delta;
 
@@ -64,39 +58,10 @@ namespace FairyGUI
 
         public void Enable(bool value)
         {
-            m_enabled = value;
-            if (!value)
-                Release();
-        }
-
-        public void Rotate(float angle)
-        {
-            if (!m_enabled)
-                return;
-            if (!m_started)
-            {
-                m_started = true;
-                rotation = 0;
-                onBegin.Call();
-            }
-            delta = snapping ? (float)Math.Round(angle) : angle;
-            if (delta == 0)
-                return;
-            rotation += delta;
-            onAction.Call();
-        }
-
-        public void Release()
-        {
-            if (!m_started)
-                return;
-            m_started = false;
-            onEnd.Call();
         }
 
         public void Dispose()
         {
-            Enable(false);
             onBegin.Clear();
             onEnd.Clear();
             onAction.Clear();

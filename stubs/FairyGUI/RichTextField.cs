@@ -12,7 +12,6 @@ namespace FairyGUI
         string m_source = string.Empty;
         bool m_isHtml;
         bool m_dirty;
-        Dictionary<uint, Emoji> m_emojies;
 
         public RichTextField()
         {
@@ -25,13 +24,9 @@ namespace FairyGUI
         public HtmlParseOptions htmlParseOptions { get; private set; }
 
         /// <summary>
-        /// Characters to show as pictures: each becomes an Image element.
+        /// Characters to show as pictures (kept only: no Emoji is ever made here).
         /// </summary>
-        public Dictionary<uint, Emoji> emojies
-        {
-            get { return m_emojies; }
-            set { m_emojies = value; m_dirty = true; }
-        }
+        public Dictionary<uint, Emoji> emojies { get; set; }
 
         /// <summary>
         /// The text that shows (tags removed, entities decoded). Setting it takes the value as it is.
@@ -95,7 +90,7 @@ namespace FairyGUI
                 return;
             m_dirty = false;
             HtmlElement.ReturnElements(m_elements);
-            textField.text = HtmlParser.Parse(m_source, m_isHtml, textFormat, htmlParseOptions, m_emojies, m_elements);
+            textField.text = HtmlParser.Parse(m_source, m_isHtml, m_elements);
         }
 
         public void Update(UpdateContext context)

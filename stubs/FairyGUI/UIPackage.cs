@@ -7,7 +7,7 @@
 //       <graph name=".."/>  <progress name="bar" [value=".."] [max=".."]> children </progress>
 //       <component name=".."> children </component>  <controller name="c" pages="2" [selected="0"]/>
 //     </component>
-//     <image name="logo1" [width=".."] [height=".."]/>
+//     <image name="logo1"/>
 //   </package>
 // Every child element may carry x, y, width, height and visible. An item's url is
 // "ui://" + package id (its name when no id is given) + item name. Images have no art: blank.
@@ -25,11 +25,8 @@ namespace FairyGUI
     /// </summary>
     public class PackageItem
     {
-        public UIPackage owner;
         public string type;
         public string name;
-        public float width;
-        public float height;
         internal XmlElement xml;
     }
 
@@ -178,11 +175,8 @@ namespace FairyGUI
                 if (e == null)
                     continue;
                 PackageItem item = new PackageItem();
-                item.owner = pkg;
                 item.type = e.Name;
                 item.name = e.GetAttribute("name");
-                item.width = Number(e, "width", 0);
-                item.height = Number(e, "height", 0);
                 item.xml = e;
                 pkg.m_items[item.name] = item;
             }

@@ -17,10 +17,7 @@ namespace LuaInterface
     {
         public MonoPInvokeCallbackAttribute(Type type)
         {
-            Type = type;
         }
-
-        public Type Type { get; private set; }
     }
 
     /// <summary>A Lua error seen from C#: raised by DoFile/DoString/Require/calls, or by a check inside a wrap.</summary>

@@ -23,13 +23,9 @@ namespace LuaInterface
             }
         }
 
-        /// <summary>Adds a folder (a tolua pattern "dir/?.lua" is taken as dir); false when already there.</summary>
+        /// <summary>Adds a folder; false when already there.</summary>
         public bool AddSearchPath(string path, bool front = false)
         {
-            if (path.EndsWith("?.lua"))
-            {
-                path = path.Substring(0, path.Length - 5);
-            }
             path = Path.GetFullPath(path).TrimEnd('/', '\\');
             if (searchPaths.Contains(path))
             {

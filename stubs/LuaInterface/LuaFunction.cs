@@ -59,21 +59,6 @@ namespace LuaInterface
         internal LuaTable(int reference, LuaState state) : base(reference, state)
         {
         }
-
-        /// <summary>t[key] (raw), converted as ToLua.ToObject does.</summary>
-        public object this[string key]
-        {
-            get
-            {
-                Lua l = luaState.L;
-                PushSelf(l);
-                l.PushString(key);
-                l.RawGet(-2);
-                object o = ToLua.ToObject(l.Handle, -1);
-                l.Pop(2);
-                return o;
-            }
-        }
     }
 
     /// <summary>
@@ -121,11 +106,6 @@ namespace LuaInterface
         public void Push(string s)
         {
             ToLua.Push(H, s);
-        }
-
-        public void Push(object o)
-        {
-            ToLua.Push(H, o);
         }
 
         public void PushObject(object o)

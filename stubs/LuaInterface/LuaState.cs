@@ -122,6 +122,20 @@ return H
             hRef = L.Ref(LuaRegistry.Index);
             classes[typeof(object)] = curRef = NewClass("object");
             RegFunction("__tostring", ToLua.op_ToString);
+            // An array reaches Lua as one userdata, read as a[i] (from 1) and #a or a.Length.
+            BeginClass(typeof(Array), typeof(object), "Array");
+            RegFunction("__tostring", ToLua.op_ToString);
+            RegFunction("__len", ArrayLength);
+            RegVar("Length", ArrayLength, null);
+            Check(L, L.LoadString("local c, get = ... local index = c.__index c.__index = function(o, k) "
+                + "if math.type(k) == 'integer' then return get(o, k) end return index(o, k) end", "=Array"));
+            L.RawGetInteger(LuaRegistry.Index, curRef);
+            PushWrapped(L, ArrayGet);
+            Call(L, 2, 0);
+            PushHelper(L, "parent");
+            L.RawGetInteger(LuaRegistry.Index, curRef);
+            L.RawGetInteger(LuaRegistry.Index, classes[typeof(object)]);
+            Call(L, 2, 0);
             PushHelper(L, "searcher");
             PushWrapped(L, Searcher);
             Call(L, 1, 0);
@@ -130,6 +144,20 @@ return H
                 + "for i = 1, t.n do t[i] = tostring(t[i]) end log(table.concat(t, '\\t', 1, t.n)) end", "=print"));
             PushWrapped(L, Print);
             Call(L, 1, 0);
+        }
+
+        static int ArrayLength(IntPtr p)
+        {
+            LuaDLL.lua_pushinteger(p, ((Array)ToLua.ToObject(p, 1)).Length);
+            return 1;
+        }
+
+        static int ArrayGet(IntPtr p)
+        {
+            Array a = (Array)ToLua.ToObject(p, 1);
+            long i = Lua.FromIntPtr(p).ToInteger(2);
+            ToLua.Push(p, i >= 1 && i <= a.Length ? a.GetValue(i - 1) : null);
+            return 1;
         }
 
         static int Print(IntPtr p)

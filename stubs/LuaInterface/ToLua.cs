@@ -1,8 +1,8 @@
 // Stand-in for tolua#'s ToLua, TypeChecker, StackTraits<T> and DelegateTraits<T> (tolua can't be
 // had): moving values between C# and the Lua stack. Strings, booleans, numbers and enums become
-// Lua values, Vector2/Vector3/Color become tables {x=,y=,z=} / {r=,g=,b=,a=}, arrays become
-// tables (byte[] a string), Lua functions/tables become LuaFunction/LuaTable, and every other
-// object becomes a userdata holding an integer id, with the metatable of its type's class table.
+// Lua values, Vector2/Vector3/Color become tables {x=,y=,z=} / {r=,g=,b=,a=}, byte[] a string,
+// Lua functions/tables become LuaFunction/LuaTable, and every other object (arrays too) becomes a
+// userdata holding an integer id, with the metatable of its type's class table.
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
@@ -66,14 +66,6 @@ namespace LuaInterface
                     break;
                 case byte[] bytes:
                     l.PushBuffer(bytes);
-                    break;
-                case Array a:
-                    l.CreateTable(a.Length, 0);
-                    for (int i = 0; i < a.Length; i++)
-                    {
-                        Push(L, a.GetValue(i));
-                        l.RawSetInteger(-2, i + 1);
-                    }
                     break;
                 default:
                     PushUserData(l, o);

@@ -78,8 +78,6 @@ namespace UnityEngine
 
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
 
-        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-
         /// <summary>The same object for the same entry and type while the bundle is loaded; null when there is no such entry.</summary>
         public Object LoadAsset(string name, Type type)
         {
@@ -161,8 +159,6 @@ namespace UnityEngine
                     m_deps[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
             }
         }
-
-        public string[] GetAllAssetBundles() { return new List<string>(m_deps.Keys).ToArray(); }
 
         public string[] GetDirectDependencies(string assetBundleName)
         {

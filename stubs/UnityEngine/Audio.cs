@@ -6,17 +6,14 @@ using System;
 
 namespace UnityEngine
 {
-    public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
-
     public class AudioClip : Object
     {
         internal AudioClip() { }
 
         public float length { get; private set; }
-        public AudioDataLoadState loadState { get; private set; } = AudioDataLoadState.Loaded;
 
-        public bool LoadAudioData() { loadState = AudioDataLoadState.Loaded; return true; }
-        public bool UnloadAudioData() { loadState = AudioDataLoadState.Unloaded; return true; }
+        /// <summary>No sample data is ever held here, so there is nothing to free.</summary>
+        public bool UnloadAudioData() { return true; }
 
         internal void ReadHeader(byte[] d)
         {
@@ -40,7 +37,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
         public bool loop { get; set; }
-        public bool mute { get; set; }
 
         public bool isPlaying
         {
@@ -68,8 +64,7 @@ namespace UnityEngine
             m_playing = false;
         }
 
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
-        public void PlayOneShot(AudioClip clip, float volumeScale)
+        public void PlayOneShot(AudioClip clip)
         {
             if (clip != null)
                 m_oneShotEnd = Math.Max(m_oneShotEnd, Time.time + clip.length);

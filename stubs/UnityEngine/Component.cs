@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Component and Behaviour (the engine can't be had): the owner
-// GameObject, lookups through it, tags, and the enabled flag with OnEnable/OnDisable.
+// GameObject, lookups through it, the tag test, and the enabled flag with OnEnable/OnDisable.
 using System;
 
 namespace UnityEngine
@@ -15,14 +15,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject?.transform; } }
         public override string name { get { return m_gameObject?.name; } set { if (m_gameObject != null) m_gameObject.name = value; } }
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 
         public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
 
         /// <summary>The owner became active in the hierarchy (or the component was added to an active one).</summary>
         internal virtual void Activate() { }
@@ -61,8 +57,6 @@ namespace UnityEngine
                     Activate();
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_enabled && !m_destroyed && m_gameObject != null && m_gameObject.activeInHierarchy; } }
 
         internal override void Activate() { m_awake = true; }
     }

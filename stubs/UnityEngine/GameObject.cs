@@ -16,8 +16,6 @@ namespace UnityEngine
         internal bool m_asset;
         internal bool m_dying;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { }
 
         /// <summary>An asset (a loaded prefab) is in no scene and never active in the hierarchy.</summary>

@@ -2,12 +2,12 @@
 // scene's lightmaps kept as values; nothing is lit.
 namespace UnityEngine
 {
-    public enum LightmapsMode { NonDirectional = 0, CombinedDirectional = 1 }
+    /// <summary>Only carried from and back to LightmapSettings: no value is named.</summary>
+    public enum LightmapsMode { }
 
     public sealed class LightmapData
     {
         public Texture2D lightmapColor { get; set; }
-        public Texture2D lightmapDir { get; set; }
     }
 
     public static class LightmapSettings

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AI's NavMeshPath and UnityEngine.UI's Button (the engine can't be
-// had): plain objects; the game only names the types.
+// had): plain objects; NavMesh fills the path, and the game only names Button.
 namespace UnityEngine.AI
 {
     public sealed class NavMeshPath

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Object (the engine can't be had): name, instance id, Destroy
+// Stand-in for UnityEngine's Object (the engine can't be had): name, Destroy
 // (deferred to the end of the frame), DestroyImmediate, DontDestroyOnLoad and the engine's
 // null rule (a destroyed object compares equal to null and converts to false).
 using System;
@@ -7,15 +7,11 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int s_nextId;
-        readonly int m_id = --s_nextId;
         string m_name = string.Empty;
         internal bool m_destroyed;
         internal bool m_destroyPending;
 
         public virtual string name { get { return m_name; } set { m_name = value; } }
-
-        public int GetInstanceID() { return m_id; }
 
         public override string ToString() { return IsNull(this) ? "null" : name + " (" + GetType().FullName + ")"; }
 

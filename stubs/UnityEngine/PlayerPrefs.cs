@@ -45,10 +45,6 @@ namespace UnityEngine
             s_dirty = true;
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key) { s_dirty |= Values.Remove(key); }
-
         public static void Save()
         {
             if (s_values == null || !s_dirty)

@@ -7,19 +7,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraType { Game = 1, SceneView = 2, Preview = 4, Reflection = 8 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, DefaultHDR = 9 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum CameraType { Game = 1, SceneView = 2, Reflection = 8 }
+    public enum RenderTextureFormat { ARGBHalf = 2, Default = 7 }
+    public enum FilterMode { Point, Bilinear }
 
     public class Camera : Behaviour
     {
-        float m_aspect;
-
-        public float fieldOfView { get; set; } = 60;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000;
-        public float aspect { get { return m_aspect > 0 ? m_aspect : (float)Screen.width / Screen.height; } set { m_aspect = value; } }
-        public CameraType cameraType { get; set; } = CameraType.Game;
+        public float fieldOfView { get; } = 60;
+        public float nearClipPlane { get; } = 0.3f;
+        public float farClipPlane { get; } = 1000;
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+        public CameraType cameraType { get; } = CameraType.Game;
         public RenderTexture targetTexture { get; set; }
         /// <summary>What the camera renders into this frame: its target texture (null is the screen).</summary>
         public RenderTexture activeTexture { get { return targetTexture; } }
@@ -110,10 +108,7 @@ namespace UnityEngine
                 }
                 return (Material[])m_materials.Clone();
             }
-            set { sharedMaterials = value; }
         }
-
-        public Material material { get { Material[] all = materials; return all.Length > 0 ? all[0] : null; } set { sharedMaterial = value; } }
 
         /// <summary>The mesh's bounds placed at the transform (rotation ignored).</summary>
         public Bounds bounds
@@ -144,7 +139,7 @@ namespace UnityEngine
     {
         Mesh m_mesh;
         public Mesh mesh { get { return m_mesh ?? (m_mesh = new Mesh()); } set { m_mesh = value; } }
-        public Mesh sharedMesh { get { return m_mesh; } set { m_mesh = value; } }
+        public Mesh sharedMesh { get { return m_mesh; } }
     }
 
     public class Canvas : Behaviour
@@ -162,7 +157,6 @@ namespace UnityEngine
         public Vector3[] normals { get { return (Vector3[])m_normals.Clone(); } set { m_normals = (Vector3[])value.Clone(); } }
         public Vector2[] uv { get { return (Vector2[])m_uv.Clone(); } set { m_uv = (Vector2[])value.Clone(); } }
         public int[] triangles { get { return (int[])m_triangles.Clone(); } set { m_triangles = (int[])value.Clone(); } }
-        public int vertexCount { get { return m_vertices.Length; } }
         public Bounds bounds { get; set; }
 
         /// <summary>Each vertex normal is the normalised sum of its triangles' face normals.</summary>
@@ -247,16 +241,11 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { m_values[Shader.PropertyToID(name)] = value; }
         public void SetFloat(int id, float value) { m_values[id] = value; }
-        public float GetFloat(string name) { return GetFloat(Shader.PropertyToID(name)); }
-        public float GetFloat(int id) { return m_values.TryGetValue(id, out object v) && v is float f ? f : 0; }
+        public float GetFloat(string name) { return m_values.TryGetValue(Shader.PropertyToID(name), out object v) && v is float f ? f : 0; }
         public void SetVector(string name, Vector4 value) { m_values[Shader.PropertyToID(name)] = value; }
         public void SetVector(int id, Vector4 value) { m_values[id] = value; }
-        public Vector4 GetVector(string name) { return GetVector(Shader.PropertyToID(name)); }
-        public Vector4 GetVector(int id) { return m_values.TryGetValue(id, out object v) && v is Vector4 f ? f : default(Vector4); }
-        public void SetColor(string name, Color value) { SetVector(name, value); }
+        public Vector4 GetVector(string name) { return m_values.TryGetValue(Shader.PropertyToID(name), out object v) && v is Vector4 f ? f : default(Vector4); }
         public void SetColor(int id, Color value) { SetVector(id, value); }
-        public Color GetColor(int id) { return GetVector(id); }
-        public void SetTexture(string name, Texture value) { m_values[Shader.PropertyToID(name)] = value; }
         public void SetTexture(int id, Texture value) { m_values[id] = value; }
         public Texture GetTexture(int id) { return m_values.TryGetValue(id, out object v) ? v as Texture : null; }
     }
@@ -283,14 +272,10 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
             this.format = format;
         }
 
-        public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        /// <summary>Stand-in only: the texture last blitted into this one.</summary>
-        public Texture contents { get; internal set; }
         /// <summary>Stand-in only: temporaries handed out and not yet released.</summary>
         public static int temporaryCount { get { return s_temporary; } }
 
@@ -312,11 +297,9 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        /// <summary>Draws nothing: the destination only records the source (null destination is the screen).</summary>
+        /// <summary>Draws nothing.</summary>
         public static void Blit(Texture source, RenderTexture dest, Material mat = null, int pass = -1)
         {
-            if (!Object.IsNull(dest))
-                dest.contents = source;
         }
     }
 

@@ -11,8 +11,6 @@ namespace UnityEngine
     {
         readonly byte[] m_bytes;
 
-        public TextAsset() : this(new byte[0]) { }
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
         public byte[] bytes { get { return (byte[])m_bytes.Clone(); } }
@@ -86,8 +84,6 @@ namespace UnityEngine
     public static class Resources
     {
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
 
         /// <summary>The first file (by name) under dataPath/Resources whose name without extension is path's last part; null when none.</summary>
         public static Object Load(string path, Type systemTypeInstance)

@@ -15,7 +15,6 @@ namespace UnityEngine.SceneManagement
 
         public int handle { get; }
         public string name { get { return SceneManager.NameOf(handle); } }
-        public bool isLoaded { get { return IsValid(); } }
 
         public bool IsValid() { return SceneManager.NameOf(handle) != null; }
 

@@ -1,18 +1,13 @@
 // Stand-in for UnityEngine's Time (the engine can't be had): game time advances by a fixed
 // step at the end of each frame (1 / Application.targetFrameRate, 30 frames a second when unset), so runs repeat.
-using System.Diagnostics;
-
 namespace UnityEngine
 {
     public static class Time
     {
-        static readonly Stopwatch s_clock = Stopwatch.StartNew();
-
         public static float time { get; private set; }
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
 
         internal static void BeginFrame() { frameCount++; }
 

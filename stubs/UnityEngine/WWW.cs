@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient s_http = new HttpClient();
         readonly Task<byte[]> m_task;
@@ -44,7 +44,6 @@ namespace UnityEngine
         {
             get { return isDone && m_error == null ? (Texture2D)Assets.Make(typeof(Texture2D), Path.GetFileName(url), () => m_bytes) : null; }
         }
-        public float progress { get { return isDone ? 1 : 0; } }
         public override bool keepWaiting { get { return !isDone; } }
 
         void Poll()
@@ -57,7 +56,5 @@ namespace UnityEngine
                 m_error = m_task.Exception?.GetBaseException().Message ?? "Request aborted";
             m_done = true;
         }
-
-        public void Dispose() { }
     }
 }

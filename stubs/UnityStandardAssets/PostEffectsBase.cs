@@ -8,7 +8,6 @@ namespace UnityStandardAssets.ImageEffects
     [RequireComponent(typeof(Camera))]
     public class PostEffectsBase : MonoBehaviour
     {
-        protected bool supportHDRTextures = true;
         protected bool isSupported = true;
 
         /// <summary>Null for a null shader; otherwise the given material when it already uses the shader, else a new one.</summary>
@@ -33,7 +32,6 @@ namespace UnityStandardAssets.ImageEffects
         protected bool CheckSupport(bool needDepth, bool needHdr)
         {
             isSupported = true;
-            supportHDRTextures = true;
             return true;
         }
 

@@ -1,14 +1,13 @@
 // Stand-in for FairyGUI.Utils' HTML support (FairyGUI can't be had): HtmlElement with its attribute
 // getters and pool, HtmlElementType, HtmlParseOptions, the IHtmlObject/IHtmlPageContext interfaces,
-// and the parser RichTextField uses. Tags read: b, i, u, font (size, color, face), a (a Link element,
-// its text, then LinkEnd), br, img, input, select, object (entities); other tags are dropped and
-// their text kept. Colors are written "#RRGGBB" or "#AARRGGBB". Nothing is laid out or drawn.
+// and the parser RichTextField uses. Tags read: a (a Link element, its text, then LinkEnd), br, img,
+// input, select, object (entities); other tags are dropped and their text kept. Colors (GetColor)
+// are written "#RRGGBB" or "#AARRGGBB". Nothing is laid out or drawn.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
 using System.Text;
-using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace FairyGUI.Utils
@@ -34,12 +33,6 @@ namespace FairyGUI.Utils
 
     public class HtmlParseOptions
     {
-        public bool linkUnderline = true;
-
-        /// <summary>
-        /// Collapses each run of white space in the text to one space.
-        /// </summary>
-        public bool ignoreWhiteSpace;
     }
 
     /// <summary>
@@ -201,12 +194,9 @@ namespace FairyGUI.Utils
     {
         [ThreadStatic] internal static Dictionary<string, string> lastAttributes;
 
-        internal static string Parse(string source, bool isHtml, TextFormat baseFormat, HtmlParseOptions options,
-            Dictionary<uint, Emoji> emojies, List<HtmlElement> elements)
+        internal static string Parse(string source, bool isHtml, List<HtmlElement> elements)
         {
             StringBuilder sb = new StringBuilder();
-            Stack<TextFormat> stack = new Stack<TextFormat>();
-            TextFormat cur = Copy(baseFormat);
             int pos = 0;
             while (pos < source.Length)
             {
@@ -214,56 +204,30 @@ namespace FairyGUI.Utils
                 int gt = lt < 0 ? -1 : source.IndexOf('>', lt);
                 int end = gt < 0 ? source.Length : lt;
                 string run = source.Substring(pos, end - pos);
-                AddText(isHtml ? WebUtility.HtmlDecode(run) : run, cur, options, emojies, elements, sb);
+                AddRun(isHtml ? WebUtility.HtmlDecode(run) : run, elements, sb);
                 if (gt < 0)
                     break;
                 pos = gt + 1;
                 bool closing, selfClosing;
                 string tag = ReadTag(source.Substring(lt + 1, gt - lt - 1), out closing, out selfClosing);
-                bool style = tag == "b" || tag == "i" || tag == "u" || tag == "font" || tag == "a";
                 if (closing)
                 {
-                    if (style && stack.Count > 0)
-                        cur = stack.Pop();
                     if (tag == "a")
-                        AddElement(HtmlElementType.LinkEnd, cur, elements, sb);
+                        AddElement(HtmlElementType.LinkEnd, elements, sb);
                     continue;
                 }
-                if (style && !selfClosing)
-                {
-                    stack.Push(cur);
-                    cur = Copy(cur);
-                    string v;
-                    if (tag == "b")
-                        cur.bold = true;
-                    else if (tag == "i")
-                        cur.italic = true;
-                    else if (tag == "u" || tag == "a" && options.linkUnderline)
-                        cur.underline = true;
-                    else if (tag == "font")
-                    {
-                        Color c;
-                        int size;
-                        if (lastAttributes.TryGetValue("size", out v) && int.TryParse(v, out size))
-                            cur.size = size;
-                        if (lastAttributes.TryGetValue("color", out v) && TryParseColor(v, out c))
-                            cur.color = c;
-                        if (lastAttributes.TryGetValue("face", out v))
-                            cur.font = v;
-                    }
-                }
                 if (tag == "br")
-                    AddRun("\n", cur, elements, sb);
+                    AddRun("\n", elements, sb);
                 else if (tag == "a")
-                    AddElement(HtmlElementType.Link, cur, elements, sb);
+                    AddElement(HtmlElementType.Link, elements, sb);
                 else if (tag == "img")
-                    AddElement(HtmlElementType.Image, cur, elements, sb);
+                    AddElement(HtmlElementType.Image, elements, sb);
                 else if (tag == "input")
-                    AddElement(HtmlElementType.Input, cur, elements, sb);
+                    AddElement(HtmlElementType.Input, elements, sb);
                 else if (tag == "select")
-                    AddElement(HtmlElementType.Select, cur, elements, sb);
+                    AddElement(HtmlElementType.Select, elements, sb);
                 else if (tag == "object")
-                    AddElement(HtmlElementType.Object, cur, elements, sb);
+                    AddElement(HtmlElementType.Object, elements, sb);
             }
             return sb.ToString();
         }
@@ -284,60 +248,22 @@ namespace FairyGUI.Utils
             return true;
         }
 
-        static TextFormat Copy(TextFormat f)
-        {
-            TextFormat c = new TextFormat();
-            if (f != null)
-                c.CopyFrom(f);
-            return c;
-        }
-
-        static HtmlElement AddElement(HtmlElementType type, TextFormat format, List<HtmlElement> elements, StringBuilder sb)
+        static HtmlElement AddElement(HtmlElementType type, List<HtmlElement> elements, StringBuilder sb)
         {
             HtmlElement e = HtmlElement.GetElement(type);
             if (type != HtmlElementType.Text && type != HtmlElementType.LinkEnd)
                 e.FetchAttributes();
             e.name = e.GetString("name");
             e.charIndex = sb.Length;
-            e.format.CopyFrom(format);
             elements.Add(e);
             return e;
         }
 
-        /// <summary>
-        /// Adds text runs; a character listed in emojies becomes an Image element (src, width,
-        /// height from the Emoji) and takes no place in the text.
-        /// </summary>
-        static void AddText(string text, TextFormat format, HtmlParseOptions options, Dictionary<uint, Emoji> emojies,
-            List<HtmlElement> elements, StringBuilder sb)
-        {
-            if (options.ignoreWhiteSpace)
-                text = Regex.Replace(text, @"\s+", " ");
-            int start = 0, i = 0;
-            while (i < text.Length)
-            {
-                int len = char.IsSurrogatePair(text, i) ? 2 : 1;
-                Emoji emoji;
-                if (emojies != null && emojies.TryGetValue(len == 2 ? (uint)char.ConvertToUtf32(text, i) : text[i], out emoji))
-                {
-                    AddRun(text.Substring(start, i - start), format, elements, sb);
-                    lastAttributes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                    lastAttributes["src"] = emoji.url;
-                    lastAttributes["width"] = emoji.width.ToString(CultureInfo.InvariantCulture);
-                    lastAttributes["height"] = emoji.height.ToString(CultureInfo.InvariantCulture);
-                    AddElement(HtmlElementType.Image, format, elements, sb);
-                    start = i + len;
-                }
-                i += len;
-            }
-            AddRun(text.Substring(start), format, elements, sb);
-        }
-
-        static void AddRun(string run, TextFormat format, List<HtmlElement> elements, StringBuilder sb)
+        static void AddRun(string run, List<HtmlElement> elements, StringBuilder sb)
         {
             if (run.Length == 0)
                 return;
-            HtmlElement t = AddElement(HtmlElementType.Text, format, elements, sb);
+            HtmlElement t = AddElement(HtmlElementType.Text, elements, sb);
             t.text = run;
             sb.Append(run);
         }
