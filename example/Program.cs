@@ -59,8 +59,14 @@ public static class Program
 
         if (lua != null)
         {
-            while (!Application.isQuitRequested && !SimpleFacade.Instance().IsCommandExists("NE.Director.OnUpdate"))
+            // Frames until Lua has started; the game may stop short of it (at its message box).
+            for (int n = 0; !SimpleFacade.Instance().IsCommandExists("NE.Director.OnUpdate"); n++)
             {
+                if (Application.isQuitRequested || n >= 1000)
+                {
+                    PlayerLoop.Shutdown();
+                    return 1;
+                }
                 PlayerLoop.RunFrame();
                 System.Threading.Thread.Sleep(30);
             }
