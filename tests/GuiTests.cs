@@ -130,7 +130,7 @@ public class GuiTests
         using (TestHost host = Host())
         {
             GLoader bad = Icon("4/nothere/a"), missing = Icon("4/icons/zzz");
-            Assert.True(bad.loadFailed);
+            Assert.True(bad.loadFailed && Icon("icons/a").loadFailed && Icon("x/icons/a").loadFailed);
             host.Frames(3);
             Assert.True(missing.loadFailed);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Threading;
 using FairyGUI;
 using Game;
@@ -78,6 +79,32 @@ public class StartupTests
             Assert.Empty(host.Lines(Unpacked));
             Assert.Empty(host.Lines("[ui] progress_bar"));
             Assert.True(File.Exists(Path.Combine(host.DataPath, "kept.txt")));
+        }
+    }
+
+    [Fact]
+    public void LuaBundleMode_ScriptsComeFromTheFrameworkBundlesInTheDataFolder()
+    {
+        using (TestHost host = new TestHost())
+        {
+            // An Assets folder without Lua/, so the bundles are the only source of the scripts.
+            string assets = Path.Combine(host.DataPath, "assets");
+            foreach (string file in Directory.GetFiles(TestHost.AssetsPath, "*", SearchOption.AllDirectories))
+                if (!file.Contains("/Lua/"))
+                {
+                    string copy = assets + file.Substring(TestHost.AssetsPath.Length);
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.Copy(file, copy);
+                }
+            foreach (string name in new[] { "nova", "lua_base" })
+                using (ZipArchive zip = ZipFile.Open(Path.Combine(host.DataPath, name + ".unity3d"), ZipArchiveMode.Create))
+                    zip.CreateEntryFromFile(Path.Combine(TestHost.AssetsPath, "Lua", name == "nova" ? "nova/nova.lua" : "main.lua"), name == "nova" ? "nova.lua.bytes" : "main.lua.bytes");
+            string env = Path.Combine(host.DataPath, "conf", "envconf.txt");
+            File.WriteAllText(env, File.ReadAllText(env).Replace("LuaBundleMode=0", "LuaBundleMode=1"));
+            Application.dataPath = assets;
+            Relaunch(host);
+            Assert.True(Environment.LUA_BUNDLE_MODE);
+            Assert.Single(host.Lines("[lua] NE.Director.OnStartup"));
         }
     }
 

@@ -191,6 +191,9 @@ public class UpdaterTests
             string updated = Data(host, "update.txt");
 
             Lua(Setup + @"
+                local removed = function() print('removed handler called') end
+                u:AddDownloadResourceHandler(removed)
+                u:RemoveDownloadResourceHandler(removed)
                 u:IECheckResVersionCode(function(t, v, text)
                     u:PrepareDownloadNeedUpdateAssets(1)
                     print('need ' .. u:GetNeedDownloadInfo(1) .. ' ' .. u.totalNeedDownloadSize)
@@ -199,6 +202,7 @@ public class UpdaterTests
             host.RunUntil(() => host.Has("dl 3 "));
 
             Assert.Equal(new[] { "need 2|49 49", "dl 1 0", "dl 1 1", "dl 3 0" }, host.Log.FindAll(l => l.StartsWith("need ") || l.StartsWith("dl ")));
+            Assert.False(host.Has("removed handler called"));
             Assert.Equal(common, File.ReadAllBytes(Path.Combine(host.DataPath, "agentres/ui/common.unity3d")));
             Assert.Equal(a, File.ReadAllBytes(Path.Combine(host.DataPath, "x/a.txt")));
             Assert.False(File.Exists(Path.Combine(host.DataPath, "x/b.txt")));

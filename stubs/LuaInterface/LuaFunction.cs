@@ -31,6 +31,20 @@ namespace LuaInterface
             return reference;
         }
 
+        internal LuaState State
+        {
+            get { return luaState; }
+        }
+
+        /// <summary>The identity of the Lua value (the same function gives the same pointer while it lives).</summary>
+        internal IntPtr Pointer()
+        {
+            PushSelf(luaState.L);
+            IntPtr p = luaState.L.ToPointer(-1);
+            luaState.L.Pop(1);
+            return p;
+        }
+
         internal void PushSelf(Lua l)
         {
             if (reference > 0)

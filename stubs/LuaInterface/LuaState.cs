@@ -477,12 +477,12 @@ return H
             return 0;
         }
 
-        /// <summary>package.searchers entry: loads name through LuaFileUtils.</summary>
+        /// <summary>package.searchers entry: loads name through LuaFileUtils, its dots given as folders.</summary>
         static int Searcher(IntPtr p)
         {
             Lua l = Lua.FromIntPtr(p);
             string name = l.ToString(1, false);
-            byte[] code = name == null ? null : LuaFileUtils.Instance.ReadFile(name);
+            byte[] code = name == null ? null : LuaFileUtils.Instance.ReadFile(name.Replace('.', '/'));
             if (code == null)
             {
                 l.PushString("no file '" + name + "' in LuaFileUtils search paths");

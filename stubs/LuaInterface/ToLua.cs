@@ -454,10 +454,13 @@ namespace LuaInterface
     /// <summary>
     /// Builds delegates of any type over a Lua function with System.Linq.Expressions: the body boxes
     /// the arguments and calls LuaDelegate.Invoke, whose result is converted to the return type.
+    /// The same Lua function (and self) gives the same delegate while it lives, so a handler added
+    /// from Lua can be removed from Lua.
     /// </summary>
     static class DelegateFactory
     {
         static readonly Dictionary<Type, Func<LuaDelegate, Delegate>> makers = new Dictionary<Type, Func<LuaDelegate, Delegate>>();
+        static readonly Dictionary<(Type, LuaState, IntPtr, IntPtr), WeakReference<Delegate>> made = new Dictionary<(Type, LuaState, IntPtr, IntPtr), WeakReference<Delegate>>();
 
         internal static Delegate Create(Type t, LuaFunction func, LuaTable self)
         {
@@ -465,6 +468,13 @@ namespace LuaInterface
             if (func == null)
             {
                 return null;
+            }
+            (Type, LuaState, IntPtr, IntPtr) key = (t, func.State, func.Pointer(), self == null ? IntPtr.Zero : self.Pointer());
+            Delegate d;
+            WeakReference<Delegate> known;
+            if (made.TryGetValue(key, out known) && known.TryGetTarget(out d))
+            {
+                return d;
             }
             if (!makers.TryGetValue(t, out make))
             {
@@ -477,7 +487,9 @@ namespace LuaInterface
                 Expression body = invoke.ReturnType == typeof(void) ? call : Expression.Convert(call, invoke.ReturnType);
                 makers[t] = make = Expression.Lambda<Func<LuaDelegate, Delegate>>(Expression.Lambda(t, body, ps), target).Compile();
             }
-            return make(new LuaDelegate { func = func, self = self });
+            d = make(new LuaDelegate { func = func, self = self });
+            made[key] = new WeakReference<Delegate>(d);
+            return d;
         }
     }
 

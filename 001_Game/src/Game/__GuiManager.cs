@@ -241,12 +241,11 @@ namespace Game
 			LoadItem item=new LoadItem();
 			item.url = url;
 			string[] values = url.Split('/');//4/item_icon.ank/1ic50000
-			// A url without exactly three parts returns without calling either callback.
-			if (values.Length != 3)
+			// A url not of the form id/bundle/asset calls the fail path before the item is queued.
+			if (values.Length != 3 || !int.TryParse(values[0], out item.resourceid)) {
+				onFail(url);
 				return;
-			// The first part must be an integer; anything else throws here, before the item is
-			// queued.
-			item.resourceid = int.Parse(values[0]);
+			}
 			item.asset_bundle = values[1];
 			item.asset_name = values[2];
 			item.onSuccess = onSuccess;
