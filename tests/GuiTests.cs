@@ -32,19 +32,11 @@ public class GuiTests
         TestHost host = new TestHost(false);
         beforeStart?.Invoke();
         host.Start();
-        Bundle("icons.unity3d", "abcdefghijk".Select((c, i) => (c + ".png", Png(i + 1, 2))).ToArray());
-        Bundle("shop.unity3d", ("shop_fui.bytes", Encoding.UTF8.GetBytes(
-            "<package name=\"shop\"><component name=\"main\" width=\"200\" height=\"100\"><loader name=\"icon\"/></component></package>")));
-        Bundle("shaders.unity3d", ("Glow.shader", new byte[0]), ("notes.txt", new byte[1]));
+        TestHost.Bundle(host.DataPath + "/icons.unity3d", "abcdefghijk".SelectMany((c, i) => new object[] { c + ".png", Png(i + 1, 2) }).ToArray());
+        TestHost.Bundle(host.DataPath + "/shop.unity3d", "shop_fui.bytes",
+            "<package name=\"shop\"><component name=\"main\" width=\"200\" height=\"100\"><loader name=\"icon\"/></component></package>");
+        TestHost.Bundle(host.DataPath + "/shaders.unity3d", "Glow.shader", new byte[0], "notes.txt", new byte[1]);
         return host;
-    }
-
-    static void Bundle(string file, params (string name, byte[] data)[] entries)
-    {
-        using (ZipArchive zip = ZipFile.Open(Path.Combine(Application.persistentDataPath, file), ZipArchiveMode.Create))
-            foreach (var e in entries)
-                using (Stream s = zip.CreateEntry(e.name).Open())
-                    s.Write(e.data);
     }
 
     /// <summary>A real grey PNG of w x h pixels.</summary>

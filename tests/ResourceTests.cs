@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -15,19 +14,6 @@ using Scenes = UnityEngine.SceneManagement.SceneManager;
 public class ResourceTests
 {
     static Facade Facade { get { return SimpleFacade.Instance(); } }
-
-    /// <summary>A bundle file: a zip of (entry name, string or byte[] content) pairs.</summary>
-    static void Bundle(string path, params object[] entries)
-    {
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
-            for (int i = 0; i < entries.Length; i += 2)
-                using (Stream s = zip.CreateEntry((string)entries[i]).Open())
-                {
-                    byte[] data = entries[i + 1] as byte[] ?? Encoding.UTF8.GetBytes((string)entries[i + 1]);
-                    s.Write(data, 0, data.Length);
-                }
-    }
 
     /// <summary>A WAV header whose data lasts the given seconds (1000 bytes a second).</summary>
     static byte[] Wav(float seconds)
@@ -49,13 +35,13 @@ public class ResourceTests
         string d = host.DataPath;
         File.WriteAllText(d + "/assets.txt", "");
         File.Copy(TestHost.AssetsPath + "/StreamingAssets/version.txt", d + "/version.txt");
-        Bundle(d + "/StreamingAssets", "AssetBundleManifest",
+        TestHost.Bundle(d + "/StreamingAssets", "AssetBundleManifest",
             "common.unity3d:\nhero.unity3d: common.unity3d\nmonster.unity3d: common.unity3d\nscene_a.unity3d: common.unity3d\n");
-        Bundle(d + "/common.unity3d", "shared.txt", "shared");
-        Bundle(d + "/hero.unity3d", "Hero.prefab", "", "face.png", "", "cry.wav", Wav(0.5f), "long.wav", Wav(100), "short.wav", Wav(0.1f));
-        Bundle(d + "/monster.unity3d", "Monster.prefab", "");
-        Bundle(d + "/music.unity3d", "theme.wav", Wav(1), "battle.wav", Wav(1));
-        Bundle(d + "/scene_a.unity3d", "Arena.unity", "", "Field.unity", "");
+        TestHost.Bundle(d + "/common.unity3d", "shared.txt", "shared");
+        TestHost.Bundle(d + "/hero.unity3d", "Hero.prefab", "", "face.png", "", "cry.wav", Wav(0.5f), "long.wav", Wav(100), "short.wav", Wav(0.1f));
+        TestHost.Bundle(d + "/monster.unity3d", "Monster.prefab", "");
+        TestHost.Bundle(d + "/music.unity3d", "theme.wav", Wav(1), "battle.wav", Wav(1));
+        TestHost.Bundle(d + "/scene_a.unity3d", "Arena.unity", "", "Field.unity", "");
         host.Start();
         return host;
     }
@@ -141,7 +127,7 @@ public class ResourceTests
     {
         using (TestHost host = Host())
         {
-            Bundle(host.DataPath + "/ui_main.unity3d", "Other.prefab", "");
+            TestHost.Bundle(host.DataPath + "/ui_main.unity3d", "Other.prefab", "");
             Application.dataPath = host.DataPath + "/app";
             Directory.CreateDirectory(host.DataPath + "/app/Resources/ui/main");
             File.WriteAllText(host.DataPath + "/app/Resources/ui/main/Panel.prefab", "");
@@ -165,9 +151,9 @@ public class ResourceTests
         {
             string content = host.DataPath + "/app/StreamingAssets";
             Application.dataPath = host.DataPath + "/app";
-            Bundle(content + "/hero.unity3d", "Hero.prefab", "");
-            Bundle(content + "/extra.unity3d", "horn.wav", Wav(1));
-            Bundle(content + "/StreamingAssets", "AssetBundleManifest", "extra.unity3d: hero.unity3d\n");
+            TestHost.Bundle(content + "/hero.unity3d", "Hero.prefab", "");
+            TestHost.Bundle(content + "/extra.unity3d", "horn.wav", Wav(1));
+            TestHost.Bundle(content + "/StreamingAssets", "AssetBundleManifest", "extra.unity3d: hero.unity3d\n");
             ResourceManager res = Facade.ResourceManager;
             AssetBundle hero = res.LoadBundleFromFile("hero");
             Assert.NotNull(hero.LoadAsset<AudioClip>("cry"));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Threading;
 using FairyGUI;
 using Game;
@@ -96,9 +95,8 @@ public class StartupTests
                     Directory.CreateDirectory(Path.GetDirectoryName(copy));
                     File.Copy(file, copy);
                 }
-            foreach (string name in new[] { "nova", "lua_base" })
-                using (ZipArchive zip = ZipFile.Open(Path.Combine(host.DataPath, name + ".unity3d"), ZipArchiveMode.Create))
-                    zip.CreateEntryFromFile(Path.Combine(TestHost.AssetsPath, "Lua", name == "nova" ? "nova/nova.lua" : "main.lua"), name == "nova" ? "nova.lua.bytes" : "main.lua.bytes");
+            TestHost.Bundle(host.DataPath + "/nova.unity3d", "nova.lua.bytes", File.ReadAllBytes(TestHost.AssetsPath + "/Lua/nova/nova.lua"));
+            TestHost.Bundle(host.DataPath + "/lua_base.unity3d", "main.lua.bytes", File.ReadAllBytes(TestHost.AssetsPath + "/Lua/main.lua"));
             string env = Path.Combine(host.DataPath, "conf", "envconf.txt");
             File.WriteAllText(env, File.ReadAllText(env).Replace("LuaBundleMode=0", "LuaBundleMode=1"));
             Application.dataPath = assets;

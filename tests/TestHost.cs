@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Text;
 using System.Threading;
 using Game;
 using UnityEngine;
@@ -86,6 +88,19 @@ public sealed class TestHost : IDisposable
         PlayerLoop.Reset();
         Application.logMessageReceived -= OnLog;
         try { Directory.Delete(DataPath, true); } catch (IOException) { }
+    }
+
+    /// <summary>A bundle file: a zip of (entry name, string or byte[] content) pairs.</summary>
+    public static void Bundle(string path, params object[] entries)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
+            for (int i = 0; i < entries.Length; i += 2)
+                using (Stream s = zip.CreateEntry((string)entries[i]).Open())
+                {
+                    byte[] data = entries[i + 1] as byte[] ?? Encoding.UTF8.GetBytes((string)entries[i + 1]);
+                    s.Write(data, 0, data.Length);
+                }
     }
 
     static string FindAssets()

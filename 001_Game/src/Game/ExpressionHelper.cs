@@ -64,10 +64,7 @@ namespace Game
         /// </summary>
         public static void DeleteFile(string path)
         {
-            if (File.Exists(path))
-            {
-                File.Delete(path);
-            }
+            FileUtil.SafeDeleteFile(path);
         }
 
         /// <summary>
@@ -94,8 +91,7 @@ namespace Game
             {
                 return;
             }
-            CreateFileDirectory(dst);
-            File.Copy(src, dst, true);
+            FileUtil.SafeCopyFile(src, dst);
         }
 
         /// <summary>
@@ -113,7 +109,7 @@ namespace Game
 
         public static bool IsFileExists(string path)
         {
-            return File.Exists(path);
+            return FileUtil.IsFileExists(path);
         }
 
         /// <summary>
@@ -121,11 +117,7 @@ namespace Game
         /// </summary>
         public static void CreateFileDirectory(string path)
         {
-            string dir = Path.GetDirectoryName(path);
-            if (!string.IsNullOrEmpty(dir))
-            {
-                Directory.CreateDirectory(dir);
-            }
+            FileUtil.SafeCreateFileDirectory(path);
         }
 
         public static void WriteAllBytesToFile(string path, byte[] bytes)
