@@ -21,7 +21,7 @@ public class GuiTests
     static LorbeTro.LuaManager LuaManagerOf() { return SimpleFacade.Instance().LuaManager; }
 
     /// <summary>
-    /// Starts the game, then puts in its data folder: icons.unity3d (PNGs a..k, a is 1x2, b 2x2, …),
+    /// Starts the game, then puts in its data folder: icons.unity3d (PNGs a..k, a is 1x2, b 2x2, …, and a text zzz),
     /// shop.unity3d (the package "shop": main with a loader "icon") and shaders.unity3d.
     /// </summary>
     static TestHost Host(Action beforeStart = null)
@@ -32,7 +32,7 @@ public class GuiTests
         TestHost host = new TestHost(false);
         beforeStart?.Invoke();
         host.Start();
-        TestHost.Bundle(host.DataPath + "/icons.unity3d", "abcdefghijk".SelectMany((c, i) => new object[] { c + ".png", Png(i + 1, 2) }).ToArray());
+        TestHost.Bundle(host.DataPath + "/icons.unity3d", "abcdefghijk".SelectMany((c, i) => new object[] { c + ".png", Png(i + 1, 2) }).Concat(new object[] { "zzz.txt", "no icon" }).ToArray());
         TestHost.Bundle(host.DataPath + "/shop.unity3d", "shop_fui.bytes",
             "<package name=\"shop\"><component name=\"main\" width=\"200\" height=\"100\"><loader name=\"icon\"/></component></package>");
         TestHost.Bundle(host.DataPath + "/shaders.unity3d", "Glow.shader", new byte[0], "notes.txt", new byte[1]);

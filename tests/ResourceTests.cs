@@ -36,12 +36,12 @@ public class ResourceTests
         File.WriteAllText(d + "/assets.txt", "");
         File.Copy(TestHost.AssetsPath + "/StreamingAssets/version.txt", d + "/version.txt");
         TestHost.Bundle(d + "/StreamingAssets", "AssetBundleManifest",
-            "common.unity3d:\nhero.unity3d: common.unity3d\nmonster.unity3d: common.unity3d\nscene_a.unity3d: common.unity3d\n");
+            "common.unity3d:\nhero.unity3d: common.unity3d\nmonster.unity3d: common.unity3d\nmaps/scene_a.unity3d: common.unity3d\n");
         TestHost.Bundle(d + "/common.unity3d", "shared.txt", "shared");
-        TestHost.Bundle(d + "/hero.unity3d", "Hero.prefab", "", "face.png", "", "cry.wav", Wav(0.5f), "long.wav", Wav(100), "short.wav", Wav(0.1f));
+        TestHost.Bundle(d + "/hero.unity3d", "Hero.prefab", "", "face.png", "", "cry.wav", Wav(0.5f), "long.prefab", "", "long.wav", Wav(100), "short.wav", Wav(0.1f));
         TestHost.Bundle(d + "/monster.unity3d", "Monster.prefab", "");
         TestHost.Bundle(d + "/music.unity3d", "theme.wav", Wav(1), "battle.wav", Wav(1));
-        TestHost.Bundle(d + "/scene_a.unity3d", "Arena.unity", "", "Field.unity", "");
+        TestHost.Bundle(d + "/maps/scene_a.unity3d", "Arena.unity", "", "Field.unity", "");
         host.Start();
         return host;
     }
@@ -204,21 +204,23 @@ public class ResourceTests
         using (TestHost host = Host())
         {
             LorbeTro.SceneManager scenes = Facade.SceneManager;
-            scenes.LoadScene(10051, "Arena", "scene_a");
+            scenes.LoadScene(10051, "Arena", "maps/scene_a");
             host.RunUntil(() => host.Has("OnSceneWasAwakened\t1\t"), 2);
             List<string> lines = host.Lines("OnSceneWasAwakened");
             Assert.Equal(Lua("SceneHandler.OnSceneWasAwakened", 11, "Arena"), lines[0]);
             Assert.StartsWith(Lua("SceneHandler.OnSceneWasAwakened", 12, "{\"sceneName\":\"Arena\",\"progress\":"), lines[1]);
             Assert.Equal(Lua("SceneHandler.OnSceneWasAwakened", 1, "Arena"), lines[lines.Count - 1]);
             Assert.Equal("Arena", scenes.GetActiveScene());
+            // The scene's bundle, in a folder, is released and unloaded with its dependency.
             Assert.Equal("", Counts());
+            Assert.Equal("", Loaded());
 
             scenes.SetActiveScene("Nowhere");
             Assert.True(host.Has("不存在名称为‘Nowhere’的场景实例"));
             Assert.Equal("Arena", scenes.GetActiveScene());
 
             // Unloading the later of two scenes takes that one off the focus list, not the earlier one.
-            scenes.LoadScene(10052, "Field", "scene_a");
+            scenes.LoadScene(10052, "Field", "maps/scene_a");
             host.RunUntil(() => host.Has("OnSceneWasAwakened\t1\tField"), 2);
             scenes.UnloadScene("Field");
             Assert.False(host.Has("不存在名称为‘Field’的场景实例"));
@@ -239,7 +241,7 @@ public class ResourceTests
         {
             LorbeTro.SceneManager scenes = Facade.SceneManager;
             // Cancelled while its bundle loads.
-            scenes.LoadScene(10061, "Arena", "scene_a");
+            scenes.LoadScene(10061, "Arena", "maps/scene_a");
             scenes.UnloadScene("Arena");
             host.RunUntil(() => host.Has("OnSceneWasAwakened\t3\tArena"), 2);
             host.RunUntil(() => Counts() == "", 2);
@@ -247,7 +249,7 @@ public class ResourceTests
             Assert.Single(host.Lines("OnSceneWasAwakened"));
 
             // Cancelled while the scene itself loads.
-            scenes.LoadScene(10062, "Arena", "scene_a");
+            scenes.LoadScene(10062, "Arena", "maps/scene_a");
             host.RunUntil(() => host.Has("OnSceneWasAwakened\t11\tArena"), 2);
             scenes.UnloadScene("Arena");
             host.RunUntil(() => host.Lines("OnSceneWasAwakened\t3\tArena").Count == 2, 2);
@@ -255,9 +257,9 @@ public class ResourceTests
             Assert.Equal("MAIN", scenes.GetActiveScene());
 
             // Revived by a second load before the cancel is carried out.
-            scenes.LoadScene(10063, "Arena", "scene_a");
+            scenes.LoadScene(10063, "Arena", "maps/scene_a");
             scenes.UnloadScene("Arena");
-            scenes.LoadScene(10063, "Arena", "scene_a");
+            scenes.LoadScene(10063, "Arena", "maps/scene_a");
             host.RunUntil(() => host.Has("OnSceneWasAwakened\t1\tArena"), 2);
             Assert.Equal(2, host.Lines("OnSceneWasAwakened\t3\t").Count);
             Assert.Equal("Arena", scenes.GetActiveScene());
@@ -317,6 +319,7 @@ public class ResourceTests
         {
             SoundManager sound = Facade.SoundManager;
             AudioSource speech = host.Controller.GetComponents<AudioSource>()[2];
+            // The bundle's prefab "long" comes first; the clip of that name is the one played.
             sound.PlaySoundSpeech("hero", "long");
             host.Frames(2);
             Assert.True(speech.isPlaying);

@@ -314,7 +314,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void Persistence_SettingSurvivesARestart()
+    public void Persistence_SettingSurvivesARestartThatRefillsTheDataFolder()
     {
         using (TestHost host = new TestHost())
         {
@@ -324,7 +324,10 @@ public class ServiceTests
 
             PlayerLoop.Reset();
             Application.persistentDataPath = host.DataPath;
+            File.WriteAllText(Path.Combine(host.DataPath, "version.txt"), "1.0.0.20240101.a\n");
+            host.Log.Clear();
             host.Start();
+            Assert.Equal("1.0.1.20240601.a", File.ReadAllText(Path.Combine(host.DataPath, "version.txt")).Trim());
             Assert.Equal("0.75", Persistence.Instance().GetString("volume"));
         }
     }

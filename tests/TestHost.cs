@@ -88,6 +88,7 @@ public sealed class TestHost : IDisposable
         PlayerLoop.Reset();
         Application.logMessageReceived -= OnLog;
         try { Directory.Delete(DataPath, true); } catch (IOException) { }
+        File.Delete(DataPath + ".playerprefs.txt");
     }
 
     /// <summary>A bundle file: a zip of (entry name, string or byte[] content) pairs.</summary>

@@ -17,12 +17,12 @@ namespace LuaInterface
     {
         const string Helper = @"
 local ERR, TAG, GC = ...
-local rawget, rawset, rawequal, error, tostring, setmetatable = rawget, rawset, rawequal, error, tostring, setmetatable
+local rawget, rawset, rawequal, error, tostring, setmetatable, select = rawget, rawset, rawequal, error, tostring, setmetatable, select
 local G, S, P = {}, {}, {}
 local H = { cache = setmetatable({}, { __mode = 'v' }) }
-local function check(a, ...)
-    if rawequal(a, ERR) then error((...), 2) end
-    return a, ...
+local function check(...)
+    if rawequal((...), ERR) then error((select(2, ...)), 2) end
+    return ...
 end
 function H.wrap(f)
     return function(...) return check(f(...)) end

@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine's AssetBundle (the engine can't be had): a bundle file is a zip
-// archive whose entries are its assets, named by entry name with or without extension. The
+// archive whose entries are its assets, named by entry name with or without extension; a load
+// gives the entry whose kind (by extension) fits the asked type. A bundle is named by its path
+// relative to the folder it was loaded from (the data folder or the content folder). The
 // manifest bundle has an entry "AssetBundleManifest" with one line per bundle: "bundle: dep1 dep2".
 // A scene in a bundle is an entry "<Scene>.unity".
 using System;
@@ -32,7 +34,20 @@ namespace UnityEngine
                 Debug.LogError("The AssetBundle '" + path + "' can't be loaded because another AssetBundle with the same files is already loaded.");
                 return null;
             }
-            return Open(File.ReadAllBytes(full), full, Path.GetFileName(full));
+            return Open(File.ReadAllBytes(full), full, NameOf(full));
+        }
+
+        /// <summary>The path under the nearest of the data and content folders that holds it, else the file name.</summary>
+        static string NameOf(string full)
+        {
+            string name = null;
+            foreach (string root in new[] { Application.persistentDataPath, Application.streamingAssetsPath })
+            {
+                string relative = Path.GetRelativePath(Path.GetFullPath(root), full).Replace('\\', '/');
+                if (relative != ".." && !relative.StartsWith("../") && !Path.IsPathRooted(relative) && (name == null || relative.Length < name.Length))
+                    name = relative;
+            }
+            return name ?? Path.GetFileName(full);
         }
 
         public static AssetBundle LoadFromMemory(byte[] binary) { return Open(binary, null, string.Empty); }
@@ -64,11 +79,13 @@ namespace UnityEngine
             return bundle;
         }
 
-        string FindEntry(string assetName)
+        string FindEntry(string assetName, Type type)
         {
             foreach (string key in m_entries.Keys)
             {
                 string file = key.Substring(key.LastIndexOf('/') + 1);
+                if (!Assets.Fits(type == typeof(AssetBundleManifest) ? typeof(TextAsset) : type, file))
+                    continue;
                 foreach (string candidate in new[] { key, file, Path.ChangeExtension(key, null), Path.ChangeExtension(file, null) })
                     if (string.Equals(candidate, assetName, StringComparison.OrdinalIgnoreCase))
                         return key;
@@ -78,10 +95,10 @@ namespace UnityEngine
 
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
 
-        /// <summary>The same object for the same entry and type while the bundle is loaded; null when there is no such entry.</summary>
+        /// <summary>The same object for the same entry and type while the bundle is loaded; null when no such entry fits the type.</summary>
         public Object LoadAsset(string name, Type type)
         {
-            string entry = m_destroyed || name == null ? null : FindEntry(name);
+            string entry = m_destroyed || name == null ? null : FindEntry(name, type);
             if (entry == null)
                 return null;
             string key = entry + "|" + type.FullName;

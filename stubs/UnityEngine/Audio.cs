@@ -32,10 +32,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         bool m_playing;
-        float m_start, m_pausedAt = -1, m_oneShotEnd;
+        float m_start, m_pausedAt = -1, m_oneShotEnd, m_volume = 1;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1;
+        /// <summary>Clamped to 0..1, as the engine does.</summary>
+        public float volume { get { return m_volume; } set { m_volume = Mathf.Clamp01(value); } }
         public bool loop { get; set; }
 
         public bool isPlaying

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's PlayerPrefs (the engine can't be had): string values kept in the
-// file playerprefs.txt in Application.persistentDataPath (one "key<TAB>value" line each,
-// escaped); Save writes it; the cache reloads when persistentDataPath changes.
+// file "<persistentDataPath>.playerprefs.txt" beside that folder, not in it, since the game
+// deletes and refills the folder (one "key<TAB>value" line each, escaped); Save writes it; the
+// cache reloads when persistentDataPath changes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +18,7 @@ namespace UnityEngine
         {
             get
             {
-                string path = Path.Combine(Application.persistentDataPath, "playerprefs.txt");
+                string path = Application.persistentDataPath.TrimEnd('/', '\\') + ".playerprefs.txt";
                 if (s_values != null && path == s_path)
                     return s_values;
                 s_path = path;

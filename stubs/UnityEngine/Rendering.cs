@@ -109,18 +109,6 @@ namespace UnityEngine
                 return (Material[])m_materials.Clone();
             }
         }
-
-        /// <summary>The mesh's bounds placed at the transform (rotation ignored).</summary>
-        public Bounds bounds
-        {
-            get
-            {
-                Mesh mesh = GetComponent<MeshFilter>()?.sharedMesh;
-                Bounds b = mesh == null ? new Bounds() : mesh.bounds;
-                Vector3 s = transform.localScale;
-                return new Bounds(transform.TransformPoint(b.center), Vector3.Scale(b.size, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z))));
-            }
-        }
     }
 
     public class MeshRenderer : Renderer { }
@@ -156,7 +144,8 @@ namespace UnityEngine
         public Vector3[] vertices { get { return (Vector3[])m_vertices.Clone(); } set { m_vertices = (Vector3[])value.Clone(); } }
         public Vector3[] normals { get { return (Vector3[])m_normals.Clone(); } set { m_normals = (Vector3[])value.Clone(); } }
         public Vector2[] uv { get { return (Vector2[])m_uv.Clone(); } set { m_uv = (Vector2[])value.Clone(); } }
-        public int[] triangles { get { return (int[])m_triangles.Clone(); } set { m_triangles = (int[])value.Clone(); } }
+        /// <summary>Setting the triangles recalculates the bounds, as the engine does.</summary>
+        public int[] triangles { get { return (int[])m_triangles.Clone(); } set { m_triangles = (int[])value.Clone(); RecalculateBounds(); } }
         public Bounds bounds { get; set; }
 
         /// <summary>Each vertex normal is the normalised sum of its triangles' face normals.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's Resources and TextAsset (the engine can't be had): Load reads
 // dataPath/Resources/<path>.<any extension>; text and bytes become a TextAsset, images a
-// Texture2D (size from the PNG header), audio an AudioClip, other types a plain named object.
+// Texture2D (size from the PNG header), audio an AudioClip, prefabs a GameObject, .mat a
+// Material, .shader a Shader. A load asked for another type than the file's gives null.
 using System;
 using System.IO;
 using System.Text;
@@ -46,6 +47,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Whether a file of this name holds an asset of the type (Object takes any asset).</summary>
+        internal static bool Fits(Type type, string fileName)
+        {
+            Type kind = KindOf(Path.GetExtension(fileName).ToLowerInvariant());
+            return kind != null && (type == typeof(Object) || type.IsAssignableFrom(kind));
+        }
+
         internal static Object Make(Type type, string fileName, Func<byte[]> read)
         {
             string ext = Path.GetExtension(fileName).ToLowerInvariant();
@@ -85,7 +93,7 @@ namespace UnityEngine
     {
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-        /// <summary>The first file (by name) under dataPath/Resources whose name without extension is path's last part; null when none.</summary>
+        /// <summary>The first file (by name) under dataPath/Resources whose name without extension is path's last part and whose kind fits the type; null when none.</summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path))
@@ -97,7 +105,7 @@ namespace UnityEngine
             string[] files = Directory.GetFiles(dir);
             Array.Sort(files, StringComparer.Ordinal);
             foreach (string f in files)
-                if (!f.EndsWith(".meta", StringComparison.OrdinalIgnoreCase) && string.Equals(Path.GetFileNameWithoutExtension(f), file, StringComparison.OrdinalIgnoreCase))
+                if (!f.EndsWith(".meta", StringComparison.OrdinalIgnoreCase) && string.Equals(Path.GetFileNameWithoutExtension(f), file, StringComparison.OrdinalIgnoreCase) && Assets.Fits(systemTypeInstance, f))
                     return Assets.Make(systemTypeInstance, Path.GetFileName(f), () => File.ReadAllBytes(f));
             return null;
         }
