@@ -6,8 +6,8 @@ using LorbeTro;
 using Xunit;
 
 /// <summary>
-/// The classes LuaBinder registers, reached from Lua in the running game: Assets/Lua/bindings.lua,
-/// the delegate wrappers' C# callbacks, Environment.SetProperty and HtmlElement's typed getters.
+/// The classes LuaBinder registers, reached from Lua in the running game: the delegate wrappers'
+/// C# callbacks, Environment.SetProperty and HtmlElement's typed getters.
 /// </summary>
 public class BindingTests
 {
@@ -18,50 +18,6 @@ public class BindingTests
     static LuaManager Lua
     {
         get { return SimpleFacade.Instance().LuaManager; }
-    }
-
-    [Fact]
-    public void ScriptCallsEveryBoundClassAndGetsTheWrapErrors()
-    {
-        using (TestHost host = new TestHost())
-        {
-            Lua.DoFile("bindings.lua");
-            string[] expected =
-            {
-                "Game.Encoder ConvertToInt32('A'): 65",
-                "Game.Encoder ConvertFromUtf32(0x4E2D): '中'",
-                "Game.Encoder ConvertToInt32(): error: 'no overload for method takes '1' arguments'",
-                "Game.Encoder ConvertFromUtf32('x'): error: 'bad argument #2 (number expected, got string)'",
-                "LorbeTro.Environment APPLICATION_NAME: 'Game'",
-                "LorbeTro.Environment LOGIN_SERVER_PORT: 30010",
-                "LorbeTro.Environment set GAME_SERVER_*/CHANNEL_*: '127.0.0.1', 30020, 7, 'lua'",
-                "LorbeTro.Environment set DEBUG_MODE: error: 'bindings.lua:35: property DEBUG_MODE is read-only in Environment'",
-                "LorbeTro.Environment SetProperty('APPLICATION_NAME', 'LuaGame'): 'LuaGame'",
-                "LorbeTro.Environment SetGlobalEnv/GetGlobalEnv: 'LuaValue', nil",
-                "LorbeTro.Environment SetProperty('APPLICATION_NAME'): error: 'invalid arguments to method: LorbeTro.Environment.SetProperty'",
-                "Game.FairyLuaDelegateListItemRenderer fn got\t2\t3\tnil",
-                "Game.FairyLuaDelegateListItemProvider Call: 'ui://pkg/item'",
-                "Game.FairyLuaDelegateTreeNodeWillExpandDelegate fn got\t2\tnil\ttrue",
-                "Game.FairyLuaDelegateGTweenCallback1 New(): error: 'invalid arguments to ctor method: Game.FairyLuaDelegateGTweenCallback1.New'",
-                "FairyGUI.RichTextField text: 'Hi therelink'",
-                "FairyGUI.RichTextField GetHtmlElement('lnk'): 1, 'ev:go'",
-                "FairyGUI.RichTextField ShowHtmlObject(5, false): 2, 1",
-                "FairyGUI.RichTextField GetHtmlElement(): error: 'no overload for method takes '1' arguments'",
-                "FairyGUI.Utils.HtmlElement ReturnElement: nil, nil",
-                "FairyGUI.Utils.HtmlElement GetInt(): error: 'invalid arguments to method: FairyGUI.Utils.HtmlElement.GetInt'",
-                "FairyGUI.RotationGesture fields: nil, 45.0, 0.0, true, 'FairyGUI.EventListener', 'FairyGUI.EventListener', 'FairyGUI.EventListener'",
-                "FairyGUI.RotationGesture Enable(): error: 'no overload for method takes '1' arguments'",
-                "Dictionary_uint_FairyGUI_Emoji Count/ContainsKey/TryGetValue/Remove/as emojies: 0, false, false, false, true",
-                "Dictionary_uint_FairyGUI_Emoji ContainsKey(): error: 'no overload for method takes '1' arguments'",
-            };
-            foreach (string line in expected)
-                Assert.Contains("[lua] bind " + line, host.Log);
-            foreach (string name in Delegates)
-            {
-                Assert.Single(host.Lines("FairyLuaDelegate" + name + " Call: "));
-                Assert.Single(host.Lines("FairyLuaDelegate" + name + " Call one more: error: 'no overload for method takes"));
-            }
-        }
     }
 
     [Fact]

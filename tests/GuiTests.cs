@@ -135,6 +135,17 @@ public class GuiTests
             NTexture late = null;
             Gui.LoadIcon("4/icons/c", (t, u) => late = t, null);
             Assert.Equal(1, late.refCount);
+
+            // A bundle that fails to load answers every icon waiting on it; a later request loads the file again.
+            File.WriteAllText(host.DataPath + "/later.unity3d", "not a bundle");
+            GLoader first = Icon("8/later/a"), second = Icon("9/later/b");
+            host.Frames(3);
+            Assert.True(first.loadFailed && second.loadFailed);
+            File.Delete(host.DataPath + "/later.unity3d");
+            TestHost.Bundle(host.DataPath + "/later.unity3d", "a.png", Png(1, 2));
+            GLoader again = Icon("8/later/a");
+            host.Frames(3);
+            Assert.Equal("a", again.texture.nativeTexture.name);
         }
     }
 
@@ -286,6 +297,10 @@ public class GuiTests
             Assert.Equal(new Vector3(1.5f, 3, 4.5f), effect.transform.localScale);
             Assert.Equal(30002, effect.GetComponent<ParticleSystemRenderer>().sortingOrder);
             Assert.Equal(30001, mesh.GetComponent<MeshRenderer>().sortingOrder);
+            // Parenting it again keeps the orders.
+            Gui.SetEeffectParent(effect, new Vector3(10, 20, 3), new Vector3(0, 90, 0), new Vector3(1, 2, 3));
+            Assert.Equal(30002, effect.GetComponent<ParticleSystemRenderer>().sortingOrder);
+            Assert.Equal(30001, mesh.GetComponent<MeshRenderer>().sortingOrder);
 
             Gui.DestroyUguiEeffectRoot();
             host.Frames(1);
@@ -299,11 +314,12 @@ public class GuiTests
     }
 
     [Fact]
-    public void DeviceMacHasAColonEveryTwoHexDigits()
+    public void DeviceMacIsTheFirstNetworkCardsWithAColonEveryTwoHexDigits()
     {
         using (TestHost host = Host())
         {
-            string mac = NetworkInterface.GetAllNetworkInterfaces().Select(n => n.GetPhysicalAddress().ToString()).FirstOrDefault(a => a != "") ?? "";
+            string mac = NetworkInterface.GetAllNetworkInterfaces().Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                .Select(n => n.GetPhysicalAddress().ToString()).FirstOrDefault(a => a != "") ?? "";
             Assert.Equal(string.Join(":", Enumerable.Range(0, mac.Length / 2).Select(i => mac.Substring(2 * i, 2))), Gui.GetMac());
         }
     }

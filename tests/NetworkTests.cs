@@ -29,7 +29,7 @@ public class NetworkTests
         using (Peer peer = new Peer())
         {
             NetworkManager net = SimpleFacade.Instance().NetworkManager;
-            Func<List<ByteBuffer>> got = Capture();
+            Func<List<string>> got = Capture();
             Assert.False(net.IsConnected());
             int fd = net.Connect("127.0.0.1", peer.Port);
             Assert.Equal(1, fd);
@@ -40,7 +40,7 @@ public class NetworkTests
             stream.Write(Frame("hello"));
             stream.Write(Frame("world"));
             host.RunUntil(() => got().Count == 2);
-            Assert.Equal(new[] { "hello", "world" }, got().Select(Text));
+            Assert.Equal(new[] { "hello", "world" }, got());
             Assert.Equal(2, host.Lines(Socket + "4\t1\t").Count);
 
             net.WriteMessage(Encoding.UTF8.GetBytes("ping"));
@@ -74,7 +74,7 @@ public class NetworkTests
         using (TestHost host = new TestHost())
         using (Peer peer = new Peer())
         {
-            Func<List<ByteBuffer>> got = Capture();
+            Func<List<string>> got = Capture();
             SimpleFacade.Instance().NetworkManager.Connect("127.0.0.1", peer.Port);
             NetworkStream stream = peer.Accept();
             host.RunUntil(() => host.Has(Socket + "1\t1\tnil"));
@@ -91,7 +91,7 @@ public class NetworkTests
             }
             host.RunUntil(() => got().Count == 4);
             host.Frames(3);
-            Assert.Equal(new[] { "ab", "", "cde", new string('x', 3000) }, got().Select(Text));
+            Assert.Equal(new[] { "ab", "", "cde", new string('x', 3000) }, got());
         }
     }
 
@@ -272,19 +272,14 @@ public class NetworkTests
 
     // ---- helpers -------------------------------------------------------------------------
 
-    /// <summary>Wraps Lua's OnSocket so that it keeps each received ByteBuffer; the result reads them back.</summary>
-    static Func<List<ByteBuffer>> Capture()
+    /// <summary>Wraps Lua's OnSocket so that it reads each received ByteBuffer with ToBytes; the result gives the texts back.</summary>
+    static Func<List<string>> Capture()
     {
         LuaManager lua = SimpleFacade.Instance().LuaManager;
         lua.DoString("local f = NE.MsgHandler.OnSocket; test_msgs = {}\n" +
-            "NE.MsgHandler.OnSocket = function(t, fd, d) if t == 4 then test_msgs[#test_msgs + 1] = d end f(t, fd, d) end\n" +
+            "NE.MsgHandler.OnSocket = function(t, fd, d) if t == 4 then test_msgs[#test_msgs + 1] = d:ToBytes() end f(t, fd, d) end\n" +
             "function test_msgs_all() return table.unpack(test_msgs) end");
-        return () => lua.CallFunction("test_msgs_all", new object[0]).Cast<ByteBuffer>().ToList();
-    }
-
-    static string Text(ByteBuffer buffer)
-    {
-        return Encoding.UTF8.GetString(buffer.ToBytes());
+        return () => lua.CallFunction("test_msgs_all", new object[0]).Cast<string>().ToList();
     }
 
     static byte[] Frame(string text)

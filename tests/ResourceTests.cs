@@ -309,6 +309,17 @@ public class ResourceTests
             Assert.False(effect.isPlaying);
             sound.PlaySoundEffect(10072, "hero", "cry");
             Assert.True(effect.isPlaying);
+
+            // Switched off, neither effects nor speech play, here or at a point.
+            host.Frames(30);
+            sound.SoundEffectEnabled = false;
+            sound.SoundSpeechEnabled = false;
+            sound.PlaySoundEffect(10072, "hero", "cry");
+            sound.PlaySoundSpeech("music", "theme");
+            sound.PlaySoundEffectAtPoint(10072, "hero", "cry", Vector3.zero);
+            sound.PlaySoundSpeechAtPoint("music", "theme", Vector3.zero);
+            Assert.False(effect.isPlaying || speech.isPlaying);
+            Assert.Null(GameObject.Find("One shot audio"));
         }
     }
 

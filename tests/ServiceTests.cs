@@ -289,6 +289,12 @@ public class ServiceTests
             log.Write("after close");
             Assert.Equal(new[] { "one", "two" }, File.ReadAllLines(Path.Combine(host.DataPath, "game.log")));
             Assert.False(File.Exists(Path.Combine(host.DataPath, "game.bak.log")));
+
+            // A log left open when the game stops is closed, so its lines are on disk.
+            log.Open("game.log", null);
+            log.Write("open at shutdown");
+            PlayerLoop.Shutdown();
+            Assert.Equal(new[] { "open at shutdown" }, File.ReadAllLines(Path.Combine(host.DataPath, "game.log")));
         }
     }
 

@@ -186,17 +186,23 @@ public class StartupTests
     }
 
     [Theory]
-    [InlineData("confirm")]
-    [InlineData("cancel")]
-    public void Codebak_FileThatCannotBeRestoredShowsTheBoxAndEitherButtonQuits(string button)
+    [InlineData("confirm", false)]
+    [InlineData("cancel", true)]
+    public void Codebak_FileThatCannotBeRestoredShowsTheBoxAndEitherButtonQuits(string button, bool targetIsAFolder)
     {
         using (TestHost host = new TestHost())
         {
             string target = Path.Combine(host.DataPath, "conf", "readme.txt");
-            // A backup that is a link: the list gives the link's own size, a copy gives the linked file.
+            // A backup that is a link: the list gives the link's own size, a copy gives the linked
+            // file. Or a target that is a folder, which no copy can replace.
             string backup = Path.Combine(host.DataPath, "codebak", "conf", "readme.txt");
             Directory.CreateDirectory(Path.GetDirectoryName(backup));
             File.CreateSymbolicLink(backup, Path.Combine(TestHost.AssetsPath, "Resources", "conf", "envconf.txt"));
+            if (targetIsAFolder)
+            {
+                File.Delete(target);
+                Directory.CreateDirectory(target);
+            }
             WriteCodebakList(host.DataPath, "conf/readme.txt", new FileInfo(backup).Length);
 
             PlayerLoop.Reset();

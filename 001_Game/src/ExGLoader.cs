@@ -39,7 +39,11 @@ public class ExGLoader : GLoader
 
     void OnLoadFail(string failed_url)
     {
-        this.onExternalLoadFailed();
+        // A failure for an earlier url is dropped, as a late success is.
+        if (failed_url == this.url)
+        {
+            this.onExternalLoadFailed();
+        }
     }
 }
 

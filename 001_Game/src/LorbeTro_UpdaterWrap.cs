@@ -492,10 +492,9 @@ public class LorbeTro_UpdaterWrap
 		{
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			LorbeTro.Updater obj = (LorbeTro.Updater)o;
-			// Each numeric field is cast to int before being pushed. If the underlying field is
-			// wider than int, values outside the int range wrap. For example, a long of
-			// 3,000,000,000 would arrive in Lua as -1,294,967,296, which matters most for byte
-			// counts such as downloadedSize and totalNeedDownloadSize.
+			// Int fields are pushed as integers; the long byte counts downloadedSize and
+			// totalNeedDownloadSize are pushed whole with tolua_pushint64, so sizes above 2 GB
+			// don't wrap.
 			int ret = (int)obj.local_res_version;
 			LuaInterface.LuaDLL.lua_pushinteger(L, ret);
 			return 1;
@@ -574,8 +573,8 @@ public class LorbeTro_UpdaterWrap
 		{
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			LorbeTro.Updater obj = (LorbeTro.Updater)o;
-			int ret = (int)obj.downloadedSize;
-			LuaInterface.LuaDLL.lua_pushinteger(L, ret);
+			long ret = obj.downloadedSize;
+			LuaInterface.LuaDLL.tolua_pushint64(L, ret);
 			return 1;
 		}
 		catch(System.Exception e)
@@ -593,8 +592,8 @@ public class LorbeTro_UpdaterWrap
 		{
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			LorbeTro.Updater obj = (LorbeTro.Updater)o;
-			int ret = (int)obj.totalNeedDownloadSize;
-			LuaInterface.LuaDLL.lua_pushinteger(L, ret);
+			long ret = obj.totalNeedDownloadSize;
+			LuaInterface.LuaDLL.tolua_pushint64(L, ret);
 			return 1;
 		}
 		catch(System.Exception e)

@@ -26,6 +26,7 @@ public static class LuaBinder
 		Game_FairyLuaDelegateTreeNodeWillExpandDelegateWrap.Register(L);
 		L.EndModule();
 		L.BeginModule("LorbeTro");
+		LorbeTro_ByteBufferWrap.Register(L);
 		LorbeTro_EnvironmentWrap.Register(L);
 		LorbeTro_UpdaterWrap.Register(L);
 		L.EndModule();

@@ -12,7 +12,7 @@ namespace LorbeTro
             return true;
         }
         public override void Cleanup() 
-        { base.Cleanup(); }
+        { Close(); base.Cleanup(); }
         /// <summary>
         /// 输出当前模块管理器的数据列表
         /// </summary>

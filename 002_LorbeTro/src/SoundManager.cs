@@ -170,7 +170,7 @@ namespace LorbeTro
         // 播放一次音效
         public void PlaySoundEffect(int resourceID, string assetBundle, string assetName, bool needCached = false)
         {
-            AudioClip clip = LoadEffectAudioClip(resourceID, assetBundle, assetName, needCached);
+            AudioClip clip = m_soundEffectEnabled ? LoadEffectAudioClip(resourceID, assetBundle, assetName, needCached) : null;
             if (null != clip)
             {
                 m_effectAudioSource.PlayOneShot(clip);
@@ -180,7 +180,7 @@ namespace LorbeTro
         // 播放音效，可以判断离当前音效播放者的远近
         public void PlaySoundEffectAtPoint(int resourceID, string assetBundle, string assetName, Vector3 position, bool needCached = false)
         {
-            AudioClip clip = LoadEffectAudioClip(resourceID, assetBundle, assetName, needCached);
+            AudioClip clip = m_soundEffectEnabled ? LoadEffectAudioClip(resourceID, assetBundle, assetName, needCached) : null;
             if (null != clip)
             {
                 // PlayClipAtPoint uses its own temporary source, so this call takes
@@ -192,7 +192,7 @@ namespace LorbeTro
         // 播放语音资源
         public void PlaySoundSpeech(string assetBundle, string assetName)
         {
-            AudioClip clip = ResourceManager.LoadAudioClip(assetBundle, assetName);
+            AudioClip clip = m_soundSpeechEnabled ? ResourceManager.LoadAudioClip(assetBundle, assetName) : null;
             if (null != clip)
             {
                 // The speech source is stopped first, so a new line cuts off the one that is
@@ -205,7 +205,7 @@ namespace LorbeTro
         // 播放语音（3D）
         public void PlaySoundSpeechAtPoint(string assetBundle, string assetName, Vector3 position)
         {
-            AudioClip clip = ResourceManager.LoadAudioClip(assetBundle, assetName);
+            AudioClip clip = m_soundSpeechEnabled ? ResourceManager.LoadAudioClip(assetBundle, assetName) : null;
             if (null != clip)
             {
                 AudioSource.PlayClipAtPoint(clip, position, m_soundSpeechVolume);

@@ -21,7 +21,7 @@ namespace Game
         public virtual bool Initialize()
         {
             UIPackage.AddPackage("ui/" + m_pkgName);
-            m_component = UIPackage.CreateObject(m_pkgName, m_componentPath).asCom;
+            m_component = UIPackage.CreateObject(m_pkgName, m_componentPath) as GComponent;
             if (m_component == null)
             {
                 return false;

@@ -83,7 +83,7 @@ namespace Game
         }
 
         /// <summary>
-        /// 复制文件并覆盖目标，目标目录不存在时先创建；源文件不存在时什么也不做
+        /// 复制文件并覆盖目标，目标目录不存在时先创建；源文件不存在时什么也不做，复制失败时记录错误后返回
         /// </summary>
         public static void CopyFile(string src, string dst)
         {
@@ -91,7 +91,14 @@ namespace Game
             {
                 return;
             }
-            FileUtil.SafeCopyFile(src, dst);
+            try
+            {
+                FileUtil.SafeCopyFile(src, dst);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("CopyFile " + src + " -> " + dst + ": " + e.Message);
+            }
         }
 
         /// <summary>

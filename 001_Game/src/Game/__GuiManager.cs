@@ -202,8 +202,12 @@ namespace Game
 			string macAddress = string.Empty;
 			NetworkInterface[] nis = NetworkInterface.GetAllNetworkInterfaces();
 			foreach (var ni in nis) {
-				// An interface described as "en0" wins; otherwise the first interface with a
-				// non-empty address is taken. With none, the result is an empty string.
+				// Loopback interfaces are skipped. An interface described as "en0" wins; otherwise
+				// the first interface with a non-empty address is taken. With none, the result is
+				// an empty string.
+				if (ni.NetworkInterfaceType == NetworkInterfaceType.Loopback) {
+					continue;
+				}
 				if (ni.Description == "en0") {
 					macAddress = ni.GetPhysicalAddress().ToString();
 					break;
@@ -288,9 +292,15 @@ namespace Game
 			AssetBundleCreateRequest download = AssetBundle.LoadFromFileAsync(url);
 			yield return download;
 			AssetBundle bundle = download.assetBundle;
-			// On a failed load only this request is notified; the ref stays in the dictionary in
-			// its loading state, holding any queued callbacks.
-			if(null == bundle){OnEventNotify(resourceID, null); yield break;}
+			// On a failed load every request waiting on the ref is notified and the ref is dropped,
+			// so the next request opens the file again.
+			if(null == bundle){
+				TextureAbRef failed = mTextureAbRefDic [url];
+				mTextureAbRefDic.Remove (url);
+				foreach (TextureAbCallBack callBack in failed.mCallBackList)
+					OnEventNotify(callBack.mResourceID, null);
+				yield break;
+			}
 
 			//ab载入成功
 			mTextureAbRefDic [url].ChangeStatus (bundle, false);
@@ -661,6 +671,9 @@ namespace Game
 					_effect.GetComponent<RectTransform>().anchorMin=new Vector2(0,1);
 					_effect.GetComponent<RectTransform>().anchorMax=new Vector2(0,1);
 				}
+				// The canvas order is added to the renderers' own orders only when the effect is
+				// not under the root yet, so parenting it again keeps the same orders.
+				int order = _effect.transform.parent == ugui_root.transform ? 0 : ugui_root.GetComponent<Canvas>().sortingOrder;
 				//挂对象
 				_effect.transform.SetParent(ugui_root.transform);
 				//设置缩放
@@ -673,16 +686,14 @@ namespace Game
 				ParticleSystem[] ps=_effect.GetComponentsInChildren<ParticleSystem>();
 				for (int i = 0; i < ps.Length; i++) {
 					if (ps[i]!=null) {
-						// The canvas order is added to each renderer's own order, so every call
-						// adds it again and parenting one effect twice raises it twice.
-						ps[i].GetComponent<Renderer>().sortingOrder=ps[i].GetComponent<Renderer>().sortingOrder+ugui_root.GetComponent<Canvas>().sortingOrder;
+						ps[i].GetComponent<Renderer>().sortingOrder=ps[i].GetComponent<Renderer>().sortingOrder+order;
 					}
 				}
 
 				MeshRenderer[] mrs=_effect.GetComponentsInChildren<MeshRenderer>();
 				for (int i = 0; i < mrs.Length; i++){
 					if (mrs[i]!=null) {
-						mrs[i].sortingOrder=mrs[i].sortingOrder+ugui_root.GetComponent<Canvas>().sortingOrder;
+						mrs[i].sortingOrder=mrs[i].sortingOrder+order;
 					}
 				}
 			}

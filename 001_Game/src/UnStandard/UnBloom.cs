@@ -135,8 +135,9 @@ namespace UnStandard
         {
             if( DebugRT != DEBUG_RT.DEBUG_NONE )
             {
-                // This temporary is never released in the shown code, and only FINAL_OUTPUT_HALF
-                // writes into it.
+                // The previous frame's temporary is given back before the next is taken; only
+                // FINAL_OUTPUT_HALF writes into it.
+                RenderTexture.ReleaseTemporary(DebugRenderTexture);
                 DebugRenderTexture = RenderTexture.GetTemporary(source.width, source.height);
                 
                 switch(DebugRT)
