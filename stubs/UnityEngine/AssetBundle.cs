@@ -79,12 +79,13 @@ namespace UnityEngine
             return bundle;
         }
 
+        /// <summary>The entry named assetName whose kind fits the type; null when none.</summary>
         string FindEntry(string assetName, Type type)
         {
             foreach (string key in m_entries.Keys)
             {
                 string file = key.Substring(key.LastIndexOf('/') + 1);
-                if (!Assets.Fits(type == typeof(AssetBundleManifest) ? typeof(TextAsset) : type, file))
+                if (!Assets.Fits(type, file))
                     continue;
                 foreach (string candidate in new[] { key, file, Path.ChangeExtension(key, null), Path.ChangeExtension(file, null) })
                     if (string.Equals(candidate, assetName, StringComparison.OrdinalIgnoreCase))
@@ -98,7 +99,7 @@ namespace UnityEngine
         /// <summary>The same object for the same entry and type while the bundle is loaded; null when no such entry fits the type.</summary>
         public Object LoadAsset(string name, Type type)
         {
-            string entry = m_destroyed || name == null ? null : FindEntry(name, type);
+            string entry = m_destroyed || name == null ? null : FindEntry(name, type == typeof(AssetBundleManifest) ? typeof(TextAsset) : type);
             if (entry == null)
                 return null;
             string key = entry + "|" + type.FullName;
