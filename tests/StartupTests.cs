@@ -138,6 +138,18 @@ public class StartupTests
     }
 
     [Fact]
+    public void VersionCheck_StreamingAssetsVersionIsKeptForTheCheck()
+    {
+        using (TestHost host = new TestHost())
+        {
+            GameConfigure.Instance.mAssetStreamsVersionText = "stale";
+            host.Controller.GetComponent<GameController>().StartCoroutine(GameConfigure.Instance.GetVersionFromAssetStreams());
+            host.Frames(1);
+            Assert.Equal("1.0.1.20240601.a", GameConfigure.Instance.mAssetStreamsVersionText.Trim());
+        }
+    }
+
+    [Fact]
     public void EnvFile_DataCopyWinsAndOnlyPlainKeyValueLinesCount()
     {
         using (TestHost host = new TestHost(false))
@@ -155,7 +167,7 @@ public class StartupTests
             Assert.Equal(45, Application.targetFrameRate);
             Assert.Equal("45", Environment.GetGlobalEnv("FrameRate"));
             Assert.Null(Environment.GetGlobalEnv("# FrameRate"));
-            Assert.Null(Environment.GetGlobalEnv("ResourceAuthenticationUrl"));
+            Assert.Equal("http://127.0.0.1/?a=b", Environment.GetGlobalEnv("ResourceAuthenticationUrl"));
             Assert.Null(Environment.GetGlobalEnv("LoginServerAddress"));
             Assert.Equal("", Environment.LOGIN_SERVER_ADDRESS);
             Assert.Equal(4000, Environment.LOGIN_SERVER_PORT);

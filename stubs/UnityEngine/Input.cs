@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's Input (the engine can't be had): the host or a test sets the
-// mouse position and presses or releases buttons; Down/Up hold for the next frame after the change.
+// mouse position and presses or releases buttons; Down/Up hold for the next frame after the change,
+// and anyKey is true only while a button is held, so not on the frame of its release.
 namespace UnityEngine
 {
     public static class Input
@@ -15,7 +16,7 @@ namespace UnityEngine
             get
             {
                 for (int i = 0; i < 3; i++)
-                    if (s_held[i] || s_down[i] || s_up[i])
+                    if (s_held[i])
                         return true;
                 return false;
             }

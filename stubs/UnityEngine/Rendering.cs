@@ -19,8 +19,6 @@ namespace UnityEngine
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public CameraType cameraType { get; } = CameraType.Game;
         public RenderTexture targetTexture { get; set; }
-        /// <summary>What the camera renders into this frame: its target texture (null is the screen).</summary>
-        public RenderTexture activeTexture { get { return targetTexture; } }
 
         /// <summary>The first live enabled camera tagged MainCamera.</summary>
         public static Camera main

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's WWW (the engine can't be had): file paths and file:// URLs are
 // read from disk at once (error set when missing); http(s):// URLs are fetched on a background
-// task. Yieldable: a coroutine waits until isDone.
+// task. Yieldable: a coroutine waits until isDone. Dispose drops what was read.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient s_http = new HttpClient();
         readonly Task<byte[]> m_task;
@@ -45,6 +45,11 @@ namespace UnityEngine
             get { return isDone && m_error == null ? (Texture2D)Assets.Make(typeof(Texture2D), Path.GetFileName(url), () => m_bytes) : null; }
         }
         public override bool keepWaiting { get { return !isDone; } }
+
+        public void Dispose()
+        {
+            m_bytes = new byte[0];
+        }
 
         void Poll()
         {

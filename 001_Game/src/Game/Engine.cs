@@ -98,8 +98,8 @@ namespace Game
         protected virtual void Update()
         {
             // Input.anyKey includes mouse buttons, so held-mouse moves are only seen while a
-            // button or key is down.
-            if (Input.anyKey)
+            // button or key is down; the release frame, when nothing is held, is let in too.
+            if (Input.anyKey || Input.GetMouseButtonUp(0))
             {
                 TouchManager touchManager = m_facade.TouchManager;
 
@@ -184,6 +184,7 @@ namespace Game
             if (!string.IsNullOrEmpty(www.error))
             {
                 GameConfigure.Instance.mAssetStreamsVersionText = string.Empty;
+                www.Dispose();
                 GameConfigure.Instance.ReadVersionTxt(true);
                 Prepared();
                 yield break;
@@ -192,6 +193,7 @@ namespace Game
             if (www.isDone)
             {
                 GameConfigure.Instance.mAssetStreamsVersionText = www.text;
+                www.Dispose();
                 GameConfigure.Instance.ReadVersionTxt(true);
                 Prepared();
             }

@@ -175,9 +175,9 @@ namespace Game
                 }
                 if (str.Contains("="))
                 {
-                    // A value that itself contains '=' gives more than two parts and the whole
-                    // line is rejected with a log, e.g. "Url=a?b=c" splits into 3 parts.
-                    string[] tStrArrays = str.Split('=');
+                    // Split at the first '=' only, so a value that itself contains '=' stays whole,
+                    // e.g. "Url=a?b=c" gives "Url" and "a?b=c".
+                    string[] tStrArrays = str.Split(new char[] { '=' }, 2);
                     if (tStrArrays.Length == 2)
                     {
                         // On duplicate keys the first occurrence wins; later lines with the same
@@ -243,7 +243,7 @@ namespace Game
                 {
                     return defaultvalue;
                 }
-                return float.Parse(mDic[name]);
+                return float.Parse(mDic[name], System.Globalization.CultureInfo.InvariantCulture);
             }
             return defaultvalue;
         }
@@ -262,7 +262,7 @@ namespace Game
                 {
                     return defaultvalue;
                 }
-                return float.Parse(mDic[name])==1;
+                return float.Parse(mDic[name], System.Globalization.CultureInfo.InvariantCulture)==1;
             }
             return defaultvalue;
         }
@@ -613,8 +613,8 @@ namespace Game
 
         public IEnumerator GetVersionFromAssetStreams()
         {
-            // Clears mAssetStreamsVersionText and then only logs the fetched text without storing
-            // it, so after this coroutine the field is always empty.
+            // Clears mAssetStreamsVersionText, then stores the fetched text in it, so a failed
+            // fetch leaves it empty.
             mAssetStreamsVersionText = string.Empty;
             string strPath2 = "conf/" + VERSION_FILE_NAME;
 
@@ -632,6 +632,7 @@ namespace Game
             }
             if (www.isDone)
             {
+                mAssetStreamsVersionText = www.text;
                 Debug.LogError(www.text);
             }
         }

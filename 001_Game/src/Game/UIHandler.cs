@@ -91,7 +91,9 @@ namespace Game
             if (messageBox == null)
                 messageBox = CreateUI<MsgboxPanel>();
 
-            messageBox.ShowConfirmMsg(content, confirmHandler);
+            // A box whose panel could not be created shows nothing.
+            if (messageBox != null)
+                messageBox.ShowConfirmMsg(content, confirmHandler);
         }
 
         public void ShowConfirmAndCancelMessageBox(string content, Action confirmHandler = default(Action), Action cancelHandler = default(Action))
@@ -100,7 +102,8 @@ namespace Game
             if (messageBox == null)
                 messageBox = CreateUI<MsgboxPanel>();
 
-            messageBox.ShowConfirmAndCancelMsg(content, confirmHandler, cancelHandler);
+            if (messageBox != null)
+                messageBox.ShowConfirmAndCancelMsg(content, confirmHandler, cancelHandler);
         }
 
     }

@@ -296,9 +296,9 @@ namespace UnStandard
         internal void OnPreRender() {
             if ( Camera.current.cameraType != CameraType.SceneView ) {
                 target = RenderTexture.GetTemporary( Screen.width, Screen.height, 24, RenderTextureFormat.ARGBHalf );
-                // Saves the current target so OnPostRender can restore it and composite into it. A
-                // null target means the screen.
-                oldActive = Camera.current.activeTexture;
+                // Saves the camera's own target so OnPostRender can restore it and composite into
+                // it. A null target means the screen.
+                oldActive = Camera.current.targetTexture;
                 Camera.current.targetTexture = target;
             }
         }
