@@ -214,7 +214,7 @@ public class NetworkTests
             host.Frames(5);
 
             Assert.Equal(new[] { "2\t21\tdownload error" }, host.Lines(Download).Select(l => l.Substring(Download.Length)));
-            Assert.Equal(5, http.Hits("/fail"));
+            Assert.Equal(4, http.Hits("/fail"));
             Assert.Equal(0, http.Hits("/bytes/5"));
             Assert.StartsWith("downloading_status=False", downloader.Info());
             downloader.StopAll();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -119,6 +120,14 @@ public class ResourceTests
             host.RunUntil(() => host.Has("OnResourceWasAwakened\t10013"), 2);
             Assert.Equal(Lua("ResourceHandler.OnResourceWasAwakened", 10013, "nil"), host.Lines("10013")[0]);
             Assert.Equal("", Counts());
+
+            // So does a bundle whose dependency fails, and it unloads with its count.
+            File.Delete(host.DataPath + "/common.unity3d");
+            res.LoadBundleAsync(10014, "hero", res);
+            host.RunUntil(() => host.Has("OnResourceWasAwakened\t10014"), 2);
+            Assert.Equal(Lua("ResourceHandler.OnResourceWasAwakened", 10014, "nil"), host.Lines("10014")[0]);
+            Assert.Equal("", Counts());
+            Assert.Equal("", Loaded());
         }
     }
 
@@ -204,11 +213,22 @@ public class ResourceTests
         using (TestHost host = Host())
         {
             LorbeTro.SceneManager scenes = Facade.SceneManager;
-            scenes.LoadScene(10051, "Arena", "maps/scene_a");
-            host.RunUntil(() => host.Has("OnSceneWasAwakened\t1\t"), 2);
+            // The progress JSON keeps its dot where the locale writes decimals with a comma.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                scenes.LoadScene(10051, "Arena", "maps/scene_a");
+                host.RunUntil(() => host.Has("OnSceneWasAwakened\t1\t"), 2);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             List<string> lines = host.Lines("OnSceneWasAwakened");
             Assert.Equal(Lua("SceneHandler.OnSceneWasAwakened", 11, "Arena"), lines[0]);
             Assert.StartsWith(Lua("SceneHandler.OnSceneWasAwakened", 12, "{\"sceneName\":\"Arena\",\"progress\":"), lines[1]);
+            Assert.Contains(Lua("SceneHandler.OnSceneWasAwakened", 12, "{\"sceneName\":\"Arena\",\"progress\":0.9}"), lines);
             Assert.Equal(Lua("SceneHandler.OnSceneWasAwakened", 1, "Arena"), lines[lines.Count - 1]);
             Assert.Equal("Arena", scenes.GetActiveScene());
             // The scene's bundle, in a folder, is released and unloaded with its dependency.

@@ -35,11 +35,16 @@ namespace LorbeTro
         // Cleanup any reference
         protected virtual void Cleanup()
         {
-            // Clear all items, and clear the data
-            m_commandMapping.Clear();
-            // After Cleanup, any register, execute, remove or lookup call throws
-            // NullReferenceException until Initialize runs again.
-            m_commandMapping = null;
+            lock (m_locked)
+            {
+                // Each command is destroyed as RemoveCommand does, then the items are cleared
+                foreach (ICommand command in m_commandMapping.Values)
+                    command.Destroy();
+                m_commandMapping.Clear();
+                // After Cleanup, any register, execute, remove or lookup call throws
+                // NullReferenceException until Initialize runs again.
+                m_commandMapping = null;
+            }
         }
 
         /// <summary>

@@ -170,7 +170,7 @@ namespace LorbeTro
                         {
                             RemoveDoanloadingResource(request);
 
-                            if (Downloader.MAXIMUM_RETRY_COUNT_ON_PER_DOWNLOAD < request.downloadRetryCount)
+                            if (Downloader.MAXIMUM_RETRY_COUNT_ON_PER_DOWNLOAD <= request.downloadRetryCount)
                             {
                                 m_isDownloading = false;
 
@@ -508,17 +508,17 @@ namespace LorbeTro
             string strPostHeader = sb.ToString();
             byte[] postHeaderBytes = Encoding.UTF8.GetBytes(strPostHeader);
 
-            HttpWebRequest httpWebRequest = WebRequest.Create(url) as HttpWebRequest;
-            httpWebRequest.Method = "POST";
-            httpWebRequest.AllowWriteStreamBuffering = false;
-            httpWebRequest.Timeout = 300000;
-            httpWebRequest.ContentType = "multipart/form-data; boundary=" + boundary;
-            long length = fileStream.Length + postHeaderBytes.Length + boundarybytes.Length;
-            long fileLength = fileStream.Length;
-
+            Stream requestStream = null;
+            WebResponse webResponse = null;
             try
             {
-                Stream requestStream = null;
+                HttpWebRequest httpWebRequest = WebRequest.Create(url) as HttpWebRequest;
+                httpWebRequest.Method = "POST";
+                httpWebRequest.AllowWriteStreamBuffering = false;
+                httpWebRequest.Timeout = 300000;
+                httpWebRequest.ContentType = "multipart/form-data; boundary=" + boundary;
+                long length = fileStream.Length + postHeaderBytes.Length + boundarybytes.Length;
+                long fileLength = fileStream.Length;
 
                 string formItem = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}\r\n";
 
@@ -568,9 +568,9 @@ namespace LorbeTro
 
                     requestStream.Write(buffer, 0, size);
 
-                    progress = 1.0f * sumBytes / fileLength;
-
                     sumBytes += size;
+
+                    progress = 1.0f * sumBytes / fileLength;
 
                     size = binaryReader.Read(buffer, 0, bufferLength);
                 }
@@ -578,7 +578,7 @@ namespace LorbeTro
                 requestStream.Write(boundarybytes, 0, boundarybytes.Length);
                 requestStream.Close();
 
-                WebResponse webResponse = httpWebRequest.GetResponse();
+                webResponse = httpWebRequest.GetResponse();
                 Stream rs = webResponse.GetResponseStream();
                 StreamReader stream = new StreamReader(rs);
                 string resultResponse = stream.ReadToEnd();
@@ -597,6 +597,9 @@ namespace LorbeTro
             {
                 fileStream.Close();
                 binaryReader.Close();
+                // Closing the response also closes its stream and the reader over it.
+                if (null != requestStream) requestStream.Close();
+                if (null != webResponse) webResponse.Close();
             }
         }
     }

@@ -301,8 +301,9 @@ namespace LorbeTro
             Component managerComponent = m_rootContainer.AddComponent<T>();
             // 类型转换为关联的管理器类型
             IManager mgrInstance = managerComponent as IManager;
-            // Returns null when T is not an IManager or its Initialize fails; only a manager whose
-            // Initialize succeeds enters the mapping.
+            // Returns null when T is not an IManager or its Initialize fails, and the component is
+            // taken off the root container; only a manager whose Initialize succeeds enters the
+            // mapping.
             if (null != mgrInstance)
             {
                 if (mgrInstance.Initialize(this))
@@ -316,6 +317,8 @@ namespace LorbeTro
                     mgrInstance = null;
                 }
             }
+            if (null == mgrInstance)
+                GameObject.Destroy(managerComponent);
             // Reassigned on every call, so the cached view is non-null once any registration has
             // been attempted.
             m_managerValues = m_managerMapping.Values;

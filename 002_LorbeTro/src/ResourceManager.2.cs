@@ -71,6 +71,8 @@ namespace LorbeTro
 
 			RemoveCommand("NE.ResourceHandler.OnResourceWasAwakened");
 
+			foreach (AssetBundle ab in m_loadAssetMapping.Values)
+				ab.Unload(false);
 			m_loadAssetMapping.Clear();
 			m_loadAssetMapping = null;
 			m_referencedMapping.Clear();
@@ -357,8 +359,9 @@ namespace LorbeTro
         {
             //自身引用计数减1，等于0卸载自身assetbundle
             AssetBundleReferencedUnRecordInternal(assetBundle);
-            AssetBundle ab = GetLoadedAssetBundle(assetBundle);
-            if (null == ab) return;
+            // The bundle's own entry is read, so it unloads even when a dependency failed to load.
+            AssetBundle ab;
+            if (!m_loadAssetMapping.TryGetValue(assetBundle, out ab)) return;
 
             // A missing key means the count dropped to zero, because UnRecordInternal removes the
             // entry rather than storing 0. isThrough is passed to AssetBundle.Unload; true also

@@ -38,6 +38,10 @@ namespace LorbeTro
             CleanupAllScenes();
 
             // 清空加载场景缓存
+            // Bundles that requests already hold are given back first, as Execute would.
+            foreach (LoadSceneRequest request in m_waittingLoadSceneMapping.Values)
+                if (request.assetBundle)
+                    ResourceManager.UnloadAssetBundle(request.assetBundle.name, false);
             m_waittingLoadSceneMapping.Clear();
             m_waittingLoadSceneMapping = null;
 
@@ -217,7 +221,7 @@ namespace LorbeTro
                     else
                     {
                         // Event 12 carries hand-built JSON, e.g. {"sceneName":"A","progress":0.5}.
-                        AddEvent(12, "{\"sceneName\":\"" + request.sceneName + "\",\"progress\":" + request.asyncOperation.progress + "}");
+                        AddEvent(12, "{\"sceneName\":\"" + request.sceneName + "\",\"progress\":" + request.asyncOperation.progress.ToString(System.Globalization.CultureInfo.InvariantCulture) + "}");
                     }
                 }
             }

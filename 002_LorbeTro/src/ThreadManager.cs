@@ -137,8 +137,9 @@ namespace LorbeTro
             {
                 ((Action)action)();
             }
-            catch
+            catch (Exception e)
             {
+                Debug.LogException(e);
             }
             finally
             {
