@@ -38,10 +38,6 @@ namespace LorbeTro
             CleanupAllScenes();
 
             // 清空加载场景缓存
-            // Bundles that requests already hold are given back first, as Execute would.
-            foreach (LoadSceneRequest request in m_waittingLoadSceneMapping.Values)
-                if (request.assetBundle)
-                    ResourceManager.UnloadAssetBundle(request.assetBundle.name, false);
             m_waittingLoadSceneMapping.Clear();
             m_waittingLoadSceneMapping = null;
 
