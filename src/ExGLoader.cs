@@ -11,8 +11,8 @@ public class ExGLoader : GLoader
 
     protected override void LoadExternal()
     {
-        __GuiManager __guiMgr = (__GuiManager)SimpleFacade.Instance().GuiManager;
-        __guiMgr.LoadIcon(this.url, new LoadCompleteCallback(OnLoadSuccess), new LoadErrorCallback(OnLoadFail));
+        __GuiManager guiMgr = (__GuiManager)SimpleFacade.Instance().GuiManager;
+        guiMgr.LoadIcon(this.url, new LoadCompleteCallback(OnLoadSuccess), new LoadErrorCallback(OnLoadFail));
     }
 
     protected override void FreeExternal(NTexture texture)

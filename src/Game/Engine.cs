@@ -80,7 +80,7 @@ namespace Game
         /// </summary>
         /// <param name="code"></param>
         /// <returns></returns>
-        bool IsKeybroadCode(KeyCode code)
+        bool IsKeyboardCode(KeyCode code)
         {
 
             // Relies on KeyCode enum ordering: every value up to Menu counts as a keyboard key,

@@ -170,19 +170,19 @@ namespace Game
                     // A non-numeric size field throws here and aborts the whole check before
                     // Startup.
                     long bfsize = long.Parse(splits[2]);
-                    long bcrc32 = ExpressionHelper.GetFileSize(backupFilePath);
+                    long backupSize = ExpressionHelper.GetFileSize(backupFilePath);
                     // A backup whose size differs from the list stops checking the remaining
                     // files, and startup still continues.
-                    if (bfsize != bcrc32)
+                    if (bfsize != backupSize)
                     {
                         Debug.LogWarning("游戏备份的代码有问题了？？？" + splits[0]);
                         break;
                     }
                     long sfsize = ExpressionHelper.GetFileSize(path);
-                    long scrc32 = 0;
+                    long copySize = 0;
                     // The comparison uses sizes only, so a file of the right size but wrong
                     // content is not detected.
-                    if (sfsize != bcrc32)
+                    if (sfsize != backupSize)
                     {
                         bool fileCheck = false;
                         // Tries at most 50 delete-and-copy rounds until the copied size matches
@@ -191,8 +191,8 @@ namespace Game
                         {
                             ExpressionHelper.DeleteFile(path);
                             ExpressionHelper.CopyFile(backupFilePath, path);
-                            scrc32 = ExpressionHelper.GetFileSize(path);
-                            if (scrc32 == bcrc32)
+                            copySize = ExpressionHelper.GetFileSize(path);
+                            if (copySize == backupSize)
                             {
                                 fileCheck = true;
                                 break;

@@ -131,11 +131,11 @@ namespace Game
         public override void Restartup()
         {
             // Queued onto the main thread because Find and component calls must run there.
-            base.ThreadManager.QueueOnMainThread(RawRestarup);
+            base.ThreadManager.QueueOnMainThread(RawRestartup);
         }
 
 
-        private void RawRestarup()
+        private void RawRestartup()
         {
             // Find returns null when no object is named MAIN_CONTROLLER, and the next line then
             // throws.

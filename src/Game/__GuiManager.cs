@@ -79,11 +79,11 @@ namespace Game
 				{
 					if (eventID == loaditem.resourceid)
 					{
-						NTexture texture0 = null;
+						NTexture texture = null;
 						// A texture already pooled under this url is reused, and the new bundle
 						// data is ignored.
 						if(_pool.ContainsKey(loaditem.url))  {
-							texture0 = (NTexture)_pool[loaditem.url];
+							texture = (NTexture)_pool[loaditem.url];
 
 						} else  {
 							if (data == null || ((object[])data)[0] == null)
@@ -96,14 +96,14 @@ namespace Game
 							}
 							Texture2D tex = (Texture2D)((object[])data)[0];
 
-							texture0 = new NTexture(tex);
-							_pool[loaditem.url]=(object)texture0;
+							texture = new NTexture(tex);
+							_pool[loaditem.url]=(object)texture;
 						}
 
 						// Each successful delivery holds one reference; the idle sweep frees only
 						// textures whose count is zero.
-						texture0.refCount++;
-						loaditem.onSuccess(texture0, loaditem.url);
+						texture.refCount++;
+						loaditem.onSuccess(texture, loaditem.url);
 						item = loaditem;
 						break;
 					}
@@ -348,53 +348,53 @@ namespace Game
 
 		//加载贴图同步方法，会因为资源不存在卡顿，中断主程序，请不要在globalgame以外的地方调用
 		public Texture2D LoadTexture2DSync(string assetBundle, string assetNames) {
-			AssetBundle ab0 = SimpleFacade.Instance().ResourceManager.LoadBundleFromFile(assetBundle);
-			if(null == ab0){return null;}
-			Texture2D texture1 = ab0.LoadAsset<Texture2D>(assetNames);
+			AssetBundle ab = SimpleFacade.Instance().ResourceManager.LoadBundleFromFile(assetBundle);
+			if(null == ab){return null;}
+			Texture2D texture = ab.LoadAsset<Texture2D>(assetNames);
 			// Unload(false) frees the bundle but keeps the loaded texture usable.
-			ab0.Unload(false);
-			return texture1;
+			ab.Unload(false);
+			return texture;
 		}
 
 		//加载贴图同步方法，会因为资源不存在卡顿，中断主程序，请不要在globalgame以外的地方调用
 		public Texture2D[] LoadTexture2DsSync(string assetBundle, string[] assetNames) {
-			AssetBundle ab0 = SimpleFacade.Instance().ResourceManager.LoadBundleFromFile(assetBundle);
-			if(null == ab0){return null;}
+			AssetBundle ab = SimpleFacade.Instance().ResourceManager.LoadBundleFromFile(assetBundle);
+			if(null == ab){return null;}
 			List<Texture2D> textures = new List<Texture2D>();
-			Texture2D texture1 = null;
+			Texture2D texture = null;
 			for(int i = 0; i < assetNames.Length; i ++){
-				texture1 = ab0.LoadAsset<Texture2D>(assetNames[i]);
+				texture = ab.LoadAsset<Texture2D>(assetNames[i]);
 				// Loading stops at the first missing name, so the result can be shorter than
 				// assetNames and only its prefix lines up with the names.
-				if(texture1 == null){break;}
-				textures.Add(texture1);
+				if(texture == null){break;}
+				textures.Add(texture);
 			}
-			ab0.Unload(false);
+			ab.Unload(false);
 			return textures.ToArray();
 		}
 
 		//加载贴图同步方法，会因为资源不存在卡顿，中断主程序，请不要在globalgame以外的地方调用
 		public NTexture LoadFairyTextureSync(string assetBundle, string assetNames) {
-			AssetBundle ab0 = SimpleFacade.Instance().ResourceManager.LoadBundleFromFile(assetBundle);
-			if(null == ab0){return null;}
-			Texture2D texture1 = ab0.LoadAsset<Texture2D>(assetNames);
-			ab0.Unload(false);
-			if (null != texture1) {return new NTexture(texture1);}
+			AssetBundle ab = SimpleFacade.Instance().ResourceManager.LoadBundleFromFile(assetBundle);
+			if(null == ab){return null;}
+			Texture2D texture = ab.LoadAsset<Texture2D>(assetNames);
+			ab.Unload(false);
+			if (null != texture) {return new NTexture(texture);}
 			return null;
 		}
 
 		//加载贴图同步方法，会因为资源不存在卡顿，中断主程序，请不要在globalgame以外的地方调用
 		public NTexture[] LoadFairyTexturesSync(string assetBundle, string[] assetNames) {
-			AssetBundle ab0 = SimpleFacade.Instance().ResourceManager.LoadBundleFromFile(assetBundle);
-			if(null == ab0){return null;}
+			AssetBundle ab = SimpleFacade.Instance().ResourceManager.LoadBundleFromFile(assetBundle);
+			if(null == ab){return null;}
 			List<NTexture> textures = new List<NTexture>();
-			Texture2D texture1 = null;
+			Texture2D texture = null;
 			for(int i = 0; i < assetNames.Length; i ++){
-				texture1 = ab0.LoadAsset<Texture2D>(assetNames[i]);
-				if(texture1 == null){break;}
-				textures.Add(new NTexture(texture1));
+				texture = ab.LoadAsset<Texture2D>(assetNames[i]);
+				if(texture == null){break;}
+				textures.Add(new NTexture(texture));
 			}
-			ab0.Unload(false);
+			ab.Unload(false);
 			return textures.ToArray();
 		}
 		//清理图片
@@ -474,11 +474,11 @@ namespace Game
 		}
 		//把游戏内的对象替换到AB包内的shader
 		public void ResetShader(UnityEngine.Object obj) {
-			List<UnityEngine.Material> shaders = new List<UnityEngine.Material>();
-			shaders.Clear();
+			List<UnityEngine.Material> materials = new List<UnityEngine.Material>();
+			materials.Clear();
 			if (obj is UnityEngine.Material) {
-				UnityEngine.Material shader = obj as UnityEngine.Material;
-				shaders.Add(shader);
+				UnityEngine.Material material = obj as UnityEngine.Material;
+				materials.Add(material);
 			}else if (obj is GameObject) {
 				GameObject go=obj as GameObject;
 				Renderer[] mrs = go.GetComponentsInChildren<Renderer>();
@@ -486,23 +486,23 @@ namespace Game
 					foreach(Renderer mr in mrs){
 						UnityEngine.Material[] mts=mr.sharedMaterials;
 						foreach(UnityEngine.Material mt in mts){
-							shaders.Add(mt);
+							materials.Add(mt);
 						}
 					}
 				}
 			}
-			for (int i=0;i<shaders.Count;i++) {
-				UnityEngine.Material shader = shaders[i];
-				if (null == shader) {
+			for (int i=0;i<materials.Count;i++) {
+				UnityEngine.Material material = materials[i];
+				if (null == material) {
 					continue;
 				}
 
 				// Materials are changed in place through sharedMaterials, so every renderer
 				// sharing one of them sees the new shader.
-				string shaderName = shader.shader.name;
+				string shaderName = material.shader.name;
 				Shader new_shader = GetShader (shaderName);
 				if (new_shader != null) {
-					shader.shader= new_shader;
+					material.shader= new_shader;
 				}
 			}
 		}
