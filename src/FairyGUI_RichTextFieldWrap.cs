@@ -16,23 +16,23 @@ public class FairyGUI_RichTextFieldWrap
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginClass(typeof(FairyGUI.RichTextField), typeof(FairyGUI.Container), null);
-		L.RegFunction("GetHtmlElement", (LuaInterface.LuaCSFunction)GetHtmlElement);
-		L.RegFunction("GetHtmlElementAt", (LuaInterface.LuaCSFunction)GetHtmlElementAt);
-		L.RegFunction("ShowHtmlObject", (LuaInterface.LuaCSFunction)ShowHtmlObject);
-		L.RegFunction("EnsureSizeCorrect", (LuaInterface.LuaCSFunction)EnsureSizeCorrect);
-		L.RegFunction("Update", (LuaInterface.LuaCSFunction)Update);
-		L.RegFunction("Dispose", (LuaInterface.LuaCSFunction)Dispose);
-		L.RegFunction("New", (LuaInterface.LuaCSFunction)_CreateFairyGUI_RichTextField);
+		L.RegFunction("GetHtmlElement", GetHtmlElement);
+		L.RegFunction("GetHtmlElementAt", GetHtmlElementAt);
+		L.RegFunction("ShowHtmlObject", ShowHtmlObject);
+		L.RegFunction("EnsureSizeCorrect", EnsureSizeCorrect);
+		L.RegFunction("Update", Update);
+		L.RegFunction("Dispose", Dispose);
+		L.RegFunction("New", _CreateFairyGUI_RichTextField);
 		// __tostring lets Lua's tostring print the wrapped C# object.
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
-		L.RegVar("htmlPageContext", (LuaInterface.LuaCSFunction)get_htmlPageContext, (LuaInterface.LuaCSFunction)set_htmlPageContext);
-		L.RegVar("htmlParseOptions", (LuaInterface.LuaCSFunction)get_htmlParseOptions, null);
-		L.RegVar("emojies", (LuaInterface.LuaCSFunction)get_emojies, (LuaInterface.LuaCSFunction)set_emojies);
-		L.RegVar("textField", (LuaInterface.LuaCSFunction)get_textField, null);
-		L.RegVar("text", (LuaInterface.LuaCSFunction)get_text, (LuaInterface.LuaCSFunction)set_text);
-		L.RegVar("htmlText", (LuaInterface.LuaCSFunction)get_htmlText, (LuaInterface.LuaCSFunction)set_htmlText);
-		L.RegVar("textFormat", (LuaInterface.LuaCSFunction)get_textFormat, (LuaInterface.LuaCSFunction)set_textFormat);
-		L.RegVar("htmlElementCount", (LuaInterface.LuaCSFunction)get_htmlElementCount, null);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("htmlPageContext", get_htmlPageContext, set_htmlPageContext);
+		L.RegVar("htmlParseOptions", get_htmlParseOptions, null);
+		L.RegVar("emojies", get_emojies, set_emojies);
+		L.RegVar("textField", get_textField, null);
+		L.RegVar("text", get_text, set_text);
+		L.RegVar("htmlText", get_htmlText, set_htmlText);
+		L.RegVar("textFormat", get_textFormat, set_textFormat);
+		L.RegVar("htmlElementCount", get_htmlElementCount, null);
 		L.EndClass();
 	}
 

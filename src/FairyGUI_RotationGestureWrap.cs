@@ -15,17 +15,17 @@ public class FairyGUI_RotationGestureWrap
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginClass(typeof(FairyGUI.RotationGesture), typeof(FairyGUI.EventDispatcher), null);
-		L.RegFunction("Dispose", (LuaInterface.LuaCSFunction)Dispose);
-		L.RegFunction("Enable", (LuaInterface.LuaCSFunction)Enable);
-		L.RegFunction("New", (LuaInterface.LuaCSFunction)_CreateFairyGUI_RotationGesture);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
-		L.RegVar("rotation", (LuaInterface.LuaCSFunction)get_rotation, (LuaInterface.LuaCSFunction)set_rotation);
-		L.RegVar("delta", (LuaInterface.LuaCSFunction)get_delta, (LuaInterface.LuaCSFunction)set_delta);
-		L.RegVar("snapping", (LuaInterface.LuaCSFunction)get_snapping, (LuaInterface.LuaCSFunction)set_snapping);
-		L.RegVar("host", (LuaInterface.LuaCSFunction)get_host, null);
-		L.RegVar("onBegin", (LuaInterface.LuaCSFunction)get_onBegin, null);
-		L.RegVar("onEnd", (LuaInterface.LuaCSFunction)get_onEnd, null);
-		L.RegVar("onAction", (LuaInterface.LuaCSFunction)get_onAction, null);
+		L.RegFunction("Dispose", Dispose);
+		L.RegFunction("Enable", Enable);
+		L.RegFunction("New", _CreateFairyGUI_RotationGesture);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("rotation", get_rotation, set_rotation);
+		L.RegVar("delta", get_delta, set_delta);
+		L.RegVar("snapping", get_snapping, set_snapping);
+		L.RegVar("host", get_host, null);
+		L.RegVar("onBegin", get_onBegin, null);
+		L.RegVar("onEnd", get_onEnd, null);
+		L.RegVar("onAction", get_onAction, null);
 		L.EndClass();
 	}
 

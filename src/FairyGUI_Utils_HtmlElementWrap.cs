@@ -5,33 +5,33 @@ public class FairyGUI_Utils_HtmlElementWrap
         // Every name registered below becomes a member of the Lua-side HtmlElement class until
         // EndClass closes it.
         L.BeginClass(typeof(FairyGUI.Utils.HtmlElement), typeof(object), null);
-        L.RegFunction("Get", (LuaInterface.LuaCSFunction)Get);
-        L.RegFunction("Set", (LuaInterface.LuaCSFunction)Set);
-        L.RegFunction("GetString", (LuaInterface.LuaCSFunction)GetString);
-        L.RegFunction("GetInt", (LuaInterface.LuaCSFunction)GetInt);
-        L.RegFunction("GetFloat", (LuaInterface.LuaCSFunction)GetFloat);
-        L.RegFunction("GetBool", (LuaInterface.LuaCSFunction)GetBool);
-        L.RegFunction("GetColor", (LuaInterface.LuaCSFunction)GetColor);
-        L.RegFunction("FetchAttributes", (LuaInterface.LuaCSFunction)FetchAttributes);
-        L.RegFunction("GetElement", (LuaInterface.LuaCSFunction)GetElement);
-        L.RegFunction("ReturnElement", (LuaInterface.LuaCSFunction)ReturnElement);
-        L.RegFunction("ReturnElements", (LuaInterface.LuaCSFunction)ReturnElements);
-        L.RegFunction("New", (LuaInterface.LuaCSFunction)_CreateFairyGUI_Utils_HtmlElement);
+        L.RegFunction("Get", Get);
+        L.RegFunction("Set", Set);
+        L.RegFunction("GetString", GetString);
+        L.RegFunction("GetInt", GetInt);
+        L.RegFunction("GetFloat", GetFloat);
+        L.RegFunction("GetBool", GetBool);
+        L.RegFunction("GetColor", GetColor);
+        L.RegFunction("FetchAttributes", FetchAttributes);
+        L.RegFunction("GetElement", GetElement);
+        L.RegFunction("ReturnElement", ReturnElement);
+        L.RegFunction("ReturnElements", ReturnElements);
+        L.RegFunction("New", _CreateFairyGUI_Utils_HtmlElement);
         // This routes Lua's tostring() on an element to its C# ToString.
-        L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
+        L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
         // Each RegVar pairs a getter with a setter, so reading and assigning the field in Lua go
         // through the get_ and set_ wrappers below.
-        L.RegVar("type", (LuaInterface.LuaCSFunction)get_type, (LuaInterface.LuaCSFunction)set_type);
-        L.RegVar("name", (LuaInterface.LuaCSFunction)get_name, (LuaInterface.LuaCSFunction)set_name);
-        L.RegVar("text", (LuaInterface.LuaCSFunction)get_text, (LuaInterface.LuaCSFunction)set_text);
-        L.RegVar("format", (LuaInterface.LuaCSFunction)get_format, (LuaInterface.LuaCSFunction)set_format);
-        L.RegVar("charIndex", (LuaInterface.LuaCSFunction)get_charIndex, (LuaInterface.LuaCSFunction)set_charIndex);
-        L.RegVar("htmlObject", (LuaInterface.LuaCSFunction)get_htmlObject, (LuaInterface.LuaCSFunction)set_htmlObject);
-        L.RegVar("status", (LuaInterface.LuaCSFunction)get_status, (LuaInterface.LuaCSFunction)set_status);
-        L.RegVar("space", (LuaInterface.LuaCSFunction)get_space, (LuaInterface.LuaCSFunction)set_space);
-        L.RegVar("position", (LuaInterface.LuaCSFunction)get_position, (LuaInterface.LuaCSFunction)set_position);
+        L.RegVar("type", get_type, set_type);
+        L.RegVar("name", get_name, set_name);
+        L.RegVar("text", get_text, set_text);
+        L.RegVar("format", get_format, set_format);
+        L.RegVar("charIndex", get_charIndex, set_charIndex);
+        L.RegVar("htmlObject", get_htmlObject, set_htmlObject);
+        L.RegVar("status", get_status, set_status);
+        L.RegVar("space", get_space, set_space);
+        L.RegVar("position", get_position, set_position);
         // isEntity is registered without a setter, so assigning it from Lua fails.
-        L.RegVar("isEntity", (LuaInterface.LuaCSFunction)get_isEntity, null);
+        L.RegVar("isEntity", get_isEntity, null);
         L.EndClass();
     }
 

@@ -161,7 +161,7 @@ namespace Game
 
         public void AddPreparedInitializedHandler(OnPreparedInitializedHandler handler)
         {
-            m_preparedInitializedHandler += new  OnPreparedInitializedHandler(handler);
+            m_preparedInitializedHandler += handler;
         }
 
         public void Prepared()

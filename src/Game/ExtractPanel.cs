@@ -104,7 +104,7 @@ namespace Game
                 // Float division avoids integer truncation to 0. Example: index 3 of total 12
                 // gives 25. A total of 0 counts as finished (100), and values over 100 are
                 // clamped.
-                rate = (int)(((float)index / (float)total) * 100);
+                rate = (int)(((float)index / total) * 100);
             }
 
             if (rate > 100)

@@ -496,10 +496,7 @@ namespace Game
                     // No extracted version.txt means no trusted extraction state, so with
                     // isNeedCheckUnPack the data directory is wiped before the packaged version is
                     // applied.
-                    bool isNeedDelAll = true;
-
-
-                    if (isNeedDelAll && isNeedCheckUnPack)
+                    if (isNeedCheckUnPack)
                     {
                         //包体有更新，包体版本不一致，需要删除外部的已提取版本
                         DelResourceDataPath();
@@ -591,8 +588,7 @@ namespace Game
             {
                 return null;
             }
-            string[] versionMsgList;
-            versionMsgList = File.ReadAllLines(strPath);
+            string[] versionMsgList = File.ReadAllLines(strPath);
             if (versionMsgList.Length > 0)
             {
                 return GetVersionInfoByStr(versionMsgList[0]);
@@ -606,9 +602,7 @@ namespace Game
         /// <returns></returns>
         public string GetAssetStreamsVersionFilePath()
         {
-            string strInBinFile = VERSION_FILE_NAME;
-            string strPath = Path.Combine(ExpressionHelper.GetPlatFormStreamingAssetsPath(), strInBinFile);
-            return strPath;
+            return Path.Combine(ExpressionHelper.GetPlatFormStreamingAssetsPath(), VERSION_FILE_NAME);
         }
 
         public IEnumerator GetVersionFromAssetStreams()
@@ -616,9 +610,7 @@ namespace Game
             // Clears mAssetStreamsVersionText, then stores the fetched text in it, so a failed
             // fetch leaves it empty.
             mAssetStreamsVersionText = string.Empty;
-            string strPath2 = "conf/" + VERSION_FILE_NAME;
-
-            string strPath = Path.Combine(ExpressionHelper.GetPlatFormStreamingAssetsPath(), strPath2);
+            string strPath = Path.Combine(ExpressionHelper.GetPlatFormStreamingAssetsPath(), "conf/" + VERSION_FILE_NAME);
 
             // WWW is used because StreamingAssets on Android sits inside the package and cannot be
             // read with File APIs.

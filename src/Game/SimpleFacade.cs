@@ -139,7 +139,7 @@ namespace Game
         {
             // Find returns null when no object is named MAIN_CONTROLLER, and the next line then
             // throws.
-            GameObject mainControl = GameObject.Find("MAIN_CONTROLLER") as GameObject;
+            GameObject mainControl = GameObject.Find("MAIN_CONTROLLER");
             GameController component = mainControl.GetComponent<GameController>();
             if (null != component)
             {

@@ -31,8 +31,7 @@ namespace Game
                 {
                     if (m_instance == null)
                     {
-                        UIHandler _instance = new UIHandler();
-                        m_instance = _instance;
+                        m_instance = new UIHandler();
                     }
                 }
             }

@@ -97,7 +97,7 @@ namespace Game
 							Texture2D tex = (Texture2D)((object[])data)[0];
 
 							texture = new NTexture(tex);
-							_pool[loaditem.url]=(object)texture;
+							_pool[loaditem.url]=texture;
 						}
 
 						// Each successful delivery holds one reference; the idle sweep frees only
