@@ -45,11 +45,11 @@ public class FairyGUI_RichTextFieldWrap
 	{
 		try
 		{
-			int _g = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 
 			// Only the no-argument form is accepted. New(x) raises a Lua error instead of ignoring
 			// the extra value.
-			if (_g == 0)
+			if (count == 0)
 			{
 				FairyGUI.RichTextField obj = new FairyGUI.RichTextField();
 				LuaInterface.ToLua.PushObject(L, obj);

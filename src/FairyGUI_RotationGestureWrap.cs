@@ -34,11 +34,11 @@ public class FairyGUI_RotationGestureWrap
 	{
 		try
 		{
-			int _g = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 
 			// Exactly one argument is accepted, the GObject the gesture attaches to. Zero or two
 			// arguments raise a Lua error, and CheckObject rejects a value that is not a GObject.
-			if (_g == 1)
+			if (count == 1)
 			{
 				FairyGUI.GObject arg0 = (FairyGUI.GObject)LuaInterface.ToLua.CheckObject<FairyGUI.GObject>(L, 1);
 				FairyGUI.RotationGesture obj = new FairyGUI.RotationGesture(arg0);

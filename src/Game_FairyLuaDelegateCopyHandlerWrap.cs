@@ -34,11 +34,11 @@ public class Game_FairyLuaDelegateCopyHandlerWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 
 			// New accepts exactly one argument, a Lua function; any other count raises a script
 			// error, not an exception.
-			if (num == 1)
+			if (count == 1)
 			{
 				LuaInterface.LuaFunction arg0 = ToLua.CheckLuaFunction(L, 1);
 				Game.FairyLuaDelegateCopyHandler obj = new Game.FairyLuaDelegateCopyHandler(arg0);

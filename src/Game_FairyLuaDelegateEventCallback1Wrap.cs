@@ -32,11 +32,11 @@ public class Game_FairyLuaDelegateEventCallback1Wrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 
 			// Only a single Lua function argument builds the wrapper; any other argument count
 			// raises a script error naming New.
-			if (num == 1)
+			if (count == 1)
 			{
 				LuaInterface.LuaFunction arg0 = ToLua.CheckLuaFunction(L, 1);
 				Game.FairyLuaDelegateEventCallback1 obj = new Game.FairyLuaDelegateEventCallback1(arg0);

@@ -32,11 +32,11 @@ public class Game_FairyLuaDelegateGTweenCallback1Wrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 
 			// The constructor needs exactly one Lua function; other argument counts raise a script
 			// error instead of building a wrapper.
-			if (num == 1)
+			if (count == 1)
 			{
 				LuaInterface.LuaFunction arg0 = ToLua.CheckLuaFunction(L, 1);
 				Game.FairyLuaDelegateGTweenCallback1 obj = new Game.FairyLuaDelegateGTweenCallback1(arg0);

@@ -32,11 +32,11 @@ public class Game_FairyLuaDelegateGTweenCallbackWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 
 			// Exactly one Lua function is accepted; anything else raises a script error naming
 			// New.
-			if (num == 1)
+			if (count == 1)
 			{
 				LuaInterface.LuaFunction arg0 = ToLua.CheckLuaFunction(L, 1);
 				Game.FairyLuaDelegateGTweenCallback obj = new Game.FairyLuaDelegateGTweenCallback(arg0);

@@ -32,11 +32,11 @@ public class Game_FairyLuaDelegateListItemRendererWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 
 			// Only one Lua function builds the wrapper; any other count raises a script error
 			// naming New.
-			if (num == 1)
+			if (count == 1)
 			{
 				LuaInterface.LuaFunction arg0 = ToLua.CheckLuaFunction(L, 1);
 				Game.FairyLuaDelegateListItemRenderer obj = new Game.FairyLuaDelegateListItemRenderer(arg0);

@@ -32,10 +32,10 @@ public class Game_FairyLuaDelegatePasteHandlerWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 
 			// The constructor takes exactly one Lua function; other counts raise a script error.
-			if (num == 1)
+			if (count == 1)
 			{
 				LuaInterface.LuaFunction arg0 = ToLua.CheckLuaFunction(L, 1);
 				Game.FairyLuaDelegatePasteHandler obj = new Game.FairyLuaDelegatePasteHandler(arg0);

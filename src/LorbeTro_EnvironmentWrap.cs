@@ -53,15 +53,15 @@ public class LorbeTro_EnvironmentWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// The constructor accepts no arguments. Calling New with any argument raises a Lua
 			// error and creates no object.
-			if (num == 0)
+			if (count == 0)
 			{
-				global::LorbeTro.Environment lorbeTro_Environment = new global::LorbeTro.Environment();
+				global::LorbeTro.Environment obj = new global::LorbeTro.Environment();
 				// The new instance is pushed as a sealed type, so Lua sees it as exactly
 				// Environment.
-				ToLua.PushSealed<global::LorbeTro.Environment>(L, lorbeTro_Environment);
+				ToLua.PushSealed<global::LorbeTro.Environment>(L, obj);
 				result = 1;
 			}
 			else
@@ -82,11 +82,11 @@ public class LorbeTro_EnvironmentWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Both overloads take two arguments, so the type of the first argument picks the
 			// overload. The enum check comes first; reordering the branches could send an enum key
 			// to the string overload.
-			if (num == 2 && TypeChecker.CheckTypes<LorbeTro.Environment.FIELD_NAME, object>(L, 1))
+			if (count == 2 && TypeChecker.CheckTypes<LorbeTro.Environment.FIELD_NAME, object>(L, 1))
 			{
 				LorbeTro.Environment.FIELD_NAME n = (LorbeTro.Environment.FIELD_NAME)ToLua.ToObject(L, 1);
 				// ToVarObject accepts any Lua value, so the value is not type-checked here.
@@ -95,11 +95,11 @@ public class LorbeTro_EnvironmentWrap
 				LorbeTro.Environment.SetProperty(n, v);
 				result = 0;
 			}
-			else if (num == 2 && TypeChecker.CheckTypes<string, object>(L, 1))
+			else if (count == 2 && TypeChecker.CheckTypes<string, object>(L, 1))
 			{
 				string key = ToLua.ToString(L, 1);
-				object v2 = ToLua.ToVarObject(L, 2);
-				LorbeTro.Environment.SetProperty(key, v2);
+				object v = ToLua.ToVarObject(L, 2);
+				LorbeTro.Environment.SetProperty(key, v);
 				result = 0;
 			}
 			else
@@ -162,10 +162,10 @@ public class LorbeTro_EnvironmentWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			string key = ToLua.CheckString(L, 1);
-			string product = LorbeTro.Environment.GetGlobalEnv(key);
+			string o = LorbeTro.Environment.GetGlobalEnv(key);
 			// If GetGlobalEnv returns a value, lua_pushstring hands it to Lua as a string, or as
 			// nil when it is null.
-			LuaDLL.lua_pushstring(L, product);
+			LuaDLL.lua_pushstring(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -539,8 +539,8 @@ public class LorbeTro_EnvironmentWrap
 		{
 			// Setters read stack slot 2. Slot 1 holds the table or object the field was assigned
 			// on and is ignored.
-			string rESOURCE_AUTHENTICATION_URL = ToLua.CheckString(L, 2);
-			global::LorbeTro.Environment.RESOURCE_AUTHENTICATION_URL = rESOURCE_AUTHENTICATION_URL;
+			string arg0 = ToLua.CheckString(L, 2);
+			global::LorbeTro.Environment.RESOURCE_AUTHENTICATION_URL = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -556,8 +556,8 @@ public class LorbeTro_EnvironmentWrap
 		int result;
 		try
 		{
-			string lOGIN_SERVER_ADDRESS = ToLua.CheckString(L, 2);
-			global::LorbeTro.Environment.LOGIN_SERVER_ADDRESS = lOGIN_SERVER_ADDRESS;
+			string arg0 = ToLua.CheckString(L, 2);
+			global::LorbeTro.Environment.LOGIN_SERVER_ADDRESS = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -576,8 +576,8 @@ public class LorbeTro_EnvironmentWrap
 			// luaL_checknumber returns a double, and the cast truncates it toward zero: for
 			// example, 8080.9 becomes 8080. The value is not range-checked here, so numbers
 			// outside the valid port range pass through unchanged.
-			int lOGIN_SERVER_PORT = (int)LuaDLL.luaL_checknumber(L, 2);
-			global::LorbeTro.Environment.LOGIN_SERVER_PORT = lOGIN_SERVER_PORT;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			global::LorbeTro.Environment.LOGIN_SERVER_PORT = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -593,8 +593,8 @@ public class LorbeTro_EnvironmentWrap
 		int result;
 		try
 		{
-			string gAME_SERVER_ADDRESS = ToLua.CheckString(L, 2);
-			global::LorbeTro.Environment.GAME_SERVER_ADDRESS = gAME_SERVER_ADDRESS;
+			string arg0 = ToLua.CheckString(L, 2);
+			global::LorbeTro.Environment.GAME_SERVER_ADDRESS = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -612,8 +612,8 @@ public class LorbeTro_EnvironmentWrap
 		{
 			// The same truncating cast as the login port applies: for example, 9001.5 is stored as
 			// 9001. No range check is made.
-			int gAME_SERVER_PORT = (int)LuaDLL.luaL_checknumber(L, 2);
-			global::LorbeTro.Environment.GAME_SERVER_PORT = gAME_SERVER_PORT;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			global::LorbeTro.Environment.GAME_SERVER_PORT = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -630,8 +630,8 @@ public class LorbeTro_EnvironmentWrap
 		try
 		{
 			// A fractional channel id is truncated toward zero: 3.7 becomes 3.
-			int cHANNEL_ID = (int)LuaDLL.luaL_checknumber(L, 2);
-			global::LorbeTro.Environment.CHANNEL_ID = cHANNEL_ID;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			global::LorbeTro.Environment.CHANNEL_ID = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -647,8 +647,8 @@ public class LorbeTro_EnvironmentWrap
 		int result;
 		try
 		{
-			string cHANNEL_GROUP_NAME = ToLua.CheckString(L, 2);
-			global::LorbeTro.Environment.CHANNEL_GROUP_NAME = cHANNEL_GROUP_NAME;
+			string arg0 = ToLua.CheckString(L, 2);
+			global::LorbeTro.Environment.CHANNEL_GROUP_NAME = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -665,8 +665,8 @@ public class LorbeTro_EnvironmentWrap
 		try
 		{
 			// A fractional platform id is truncated toward zero, just like CHANNEL_ID.
-			int cHANNEL_PLATFORM_ID = (int)LuaDLL.luaL_checknumber(L, 2);
-			global::LorbeTro.Environment.CHANNEL_PLATFORM_ID = cHANNEL_PLATFORM_ID;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			global::LorbeTro.Environment.CHANNEL_PLATFORM_ID = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -682,8 +682,8 @@ public class LorbeTro_EnvironmentWrap
 		int result;
 		try
 		{
-			string cHANNEL_NAME = ToLua.CheckString(L, 2);
-			global::LorbeTro.Environment.CHANNEL_NAME = cHANNEL_NAME;
+			string arg0 = ToLua.CheckString(L, 2);
+			global::LorbeTro.Environment.CHANNEL_NAME = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -699,8 +699,8 @@ public class LorbeTro_EnvironmentWrap
 		int result;
 		try
 		{
-			string lOCAL_VERSION = ToLua.CheckString(L, 2);
-			global::LorbeTro.Environment.LOCAL_VERSION = lOCAL_VERSION;
+			string arg0 = ToLua.CheckString(L, 2);
+			global::LorbeTro.Environment.LOCAL_VERSION = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -716,8 +716,8 @@ public class LorbeTro_EnvironmentWrap
 		int result;
 		try
 		{
-			string aPP_VERSION = ToLua.CheckString(L, 2);
-			global::LorbeTro.Environment.APP_VERSION = aPP_VERSION;
+			string arg0 = ToLua.CheckString(L, 2);
+			global::LorbeTro.Environment.APP_VERSION = arg0;
 			result = 0;
 		}
 		catch (Exception e)
