@@ -118,13 +118,13 @@ namespace UnStandard
 		/// </summary>
 		void SetTexture (Material material, Texture tex, int sizePropertyID)
 		{
-			material.SetVector (sizePropertyID, new Vector4 ((float)tex.width, (float)tex.height, 1.0f / tex.width, 1.0f / tex.height));
+			material.SetVector (sizePropertyID, new Vector4 (tex.width, tex.height, 1.0f / tex.width, 1.0f / tex.height));
 		}
 
 		void SetTexture (Material material, int propertyID, Texture tex, int sizePropertyID)
 		{
 			material.SetTexture (propertyID, tex);
-			material.SetVector (sizePropertyID, new Vector4 ((float)tex.width, (float)tex.height, 1.0f / tex.width, 1.0f / tex.height));
+			material.SetVector (sizePropertyID, new Vector4 (tex.width, tex.height, 1.0f / tex.width, 1.0f / tex.height));
 		}
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace UnStandard
 			// can reach 0 on very small sources.
 			RenderTexture tBaseTex1 = RenderTexture.GetTemporary (width / 4, height / 4, 0, source.format);
 			tBaseTex1.filterMode = FilterMode.Bilinear;
-			m_material.SetVector (Uniforms.PostprocessInput0Size, new Vector4 ((float)source.width, (float)source.height, 1.0f / source.width, 1.0f / source.height));
+			m_material.SetVector (Uniforms.PostprocessInput0Size, new Vector4 (source.width, source.height, 1.0f / source.width, 1.0f / source.height));
 
 			// Passes 2 and 1 are the two threshold/setup variants; the chosen pass must match the
 			// chain that follows.
