@@ -110,8 +110,8 @@ public sealed class Archiver : ICoroutine {
 			// the next archive.
 			string fileName = downLoadFileList[0];
 			string packageDirectory = Resource.DATA_PATH;
-			string srcDiretory = Resource.APPLICATION_CONTENT_PATH;
-			string srcName = srcDiretory + "/" + fileName;
+			string srcDirectory = Resource.APPLICATION_CONTENT_PATH;
+			string srcName = srcDirectory + "/" + fileName;
 			string fullName = packageDirectory + "/" + fileName;
 			
 			// 创建待拷贝资源文件的目标目录

@@ -156,7 +156,7 @@ namespace LorbeTro
                         // 在主线程运行
                         Facade.SharedInstance().ThreadManager.QueueOnMainThread(delegate
                         {
-                            RemoveDoanloadingResource(request);
+                            RemoveDownloadingResource(request);
 
                             if (null != m_loadedResourceHandler)
                             {
@@ -168,7 +168,7 @@ namespace LorbeTro
                         // 在主线程运行
                         Facade.SharedInstance().ThreadManager.QueueOnMainThread(delegate
                         {
-                            RemoveDoanloadingResource(request);
+                            RemoveDownloadingResource(request);
 
                             if (Downloader.MAXIMUM_RETRY_COUNT_ON_PER_DOWNLOAD <= request.downloadRetryCount)
                             {
@@ -194,7 +194,7 @@ namespace LorbeTro
             }
         }
 
-        void RemoveDoanloadingResource(HttpDownloadRequest item)
+        void RemoveDownloadingResource(HttpDownloadRequest item)
         {
             m_downloadingResource.Remove(item);
         }

@@ -12,7 +12,7 @@ namespace LorbeTro
         /// Ray and origin are reused by every ground query to avoid allocating a new Ray per call.
         /// </summary>
         protected Ray m_surfaceVerticalRay;
-        protected Vector3 m_surfaceVecticalPosition;
+        protected Vector3 m_surfaceVerticalPosition;
         public override bool Initialize(Facade facade)
         {
             if (!base.Initialize(facade)) return false;
@@ -21,8 +21,8 @@ namespace LorbeTro
             CreateMainCamera();
             // Probes start 100 units above the origin height and cast down up to 200 units, so
             // only ground between y = 100 and y = -100 is found.
-            m_surfaceVecticalPosition = Vector3.zero + Vector3.up * 100.0f;
-            m_surfaceVerticalRay = new Ray(m_surfaceVecticalPosition, Vector3.down);
+            m_surfaceVerticalPosition = Vector3.zero + Vector3.up * 100.0f;
+            m_surfaceVerticalRay = new Ray(m_surfaceVerticalPosition, Vector3.down);
             RegisterCommand("NE.ObjectHandler.OnObjectWasAwakened", typeof(ObjectLoadedCommand));
             return true;
         }
@@ -106,9 +106,9 @@ namespace LorbeTro
         {
             // Only x and z follow the query point; y stays at 100, so the query position's own
             // height is ignored.
-            this.m_surfaceVecticalPosition.x = position.x;
-            this.m_surfaceVecticalPosition.z = position.z;
-            this.m_surfaceVerticalRay.origin = this.m_surfaceVecticalPosition;
+            this.m_surfaceVerticalPosition.x = position.x;
+            this.m_surfaceVerticalPosition.z = position.z;
+            this.m_surfaceVerticalRay.origin = this.m_surfaceVerticalPosition;
             RaycastHit hitInfo;
             if (Physics.Raycast(this.m_surfaceVerticalRay, out hitInfo, 200.0f))
             {

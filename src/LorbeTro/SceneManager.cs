@@ -18,7 +18,7 @@ namespace LorbeTro
 
             // Pending load requests keyed by scene name; each one holds the resource ID, the
             // bundle once it arrives, and the async load operation.
-            m_waittingLoadSceneMapping = new Dictionary<string, object>();
+            m_waitingLoadSceneMapping = new Dictionary<string, object>();
             // Activation order of loaded scenes; index 0 decides which scene gets focus in
             // ResetActivatedScene.
             m_activatedSceneList = new List<string>();
@@ -38,8 +38,8 @@ namespace LorbeTro
             CleanupAllScenes();
 
             // 清空加载场景缓存
-            m_waittingLoadSceneMapping.Clear();
-            m_waittingLoadSceneMapping = null;
+            m_waitingLoadSceneMapping.Clear();
+            m_waitingLoadSceneMapping = null;
 
             // 清空激活场景容器
             m_activatedSceneList.Clear();
@@ -154,13 +154,13 @@ namespace LorbeTro
         {
             base.Execute();
 
-            if (m_waittingLoadSceneMapping.Count > 0)
+            if (m_waitingLoadSceneMapping.Count > 0)
             {
-                IList<string> sceneNames = new List<string>(m_waittingLoadSceneMapping.Keys);
+                IList<string> sceneNames = new List<string>(m_waitingLoadSceneMapping.Keys);
                 for (int i = 0; i < sceneNames.Count; ++i)
                 {
                     string sceneName = sceneNames[i];
-                    LoadSceneRequest request = (LoadSceneRequest)m_waittingLoadSceneMapping[sceneName];
+                    LoadSceneRequest request = (LoadSceneRequest)m_waitingLoadSceneMapping[sceneName];
                     // No async operation yet means the bundle is still loading. Only expired
                     // requests are removed here; the rest wait for a later frame.
                     if (null == request.asyncOperation)
@@ -172,7 +172,7 @@ namespace LorbeTro
                                 ResourceManager.UnloadAssetBundle(request.assetBundle.name, false);
                                 request.assetBundle = null;
                             }
-                            m_waittingLoadSceneMapping.Remove(sceneName);
+                            m_waitingLoadSceneMapping.Remove(sceneName);
                             // 加载内容被清除，停止异步加载场景任务
                             AddEvent(3, request.sceneName);
                         }
@@ -191,7 +191,7 @@ namespace LorbeTro
                         // loaded, so it has to be unloaded now rather than just dropped.
                         if (request.isExpired)
                         {
-                            m_waittingLoadSceneMapping.Remove(sceneName);
+                            m_waitingLoadSceneMapping.Remove(sceneName);
                             // 加载内容被清除，停止异步加载场景任务
                             UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(request.sceneName);
                             AddEvent(3, request.sceneName);
@@ -212,7 +212,7 @@ namespace LorbeTro
 
                         AddEvent(1, request.sceneName);
 
-                        m_waittingLoadSceneMapping.Remove(sceneName);
+                        m_waitingLoadSceneMapping.Remove(sceneName);
                     }
                     else
                     {
@@ -229,13 +229,13 @@ namespace LorbeTro
         /// </summary>
         private bool CheckSceneWasOnLoading(string sceneName)
         {
-            if (m_waittingLoadSceneMapping.Count > 0)
+            if (m_waitingLoadSceneMapping.Count > 0)
             {
-                IList<string> keys = new List<string>(m_waittingLoadSceneMapping.Keys);
+                IList<string> keys = new List<string>(m_waitingLoadSceneMapping.Keys);
                 for (int i = 0; i < keys.Count; ++i)
                 {
                     string key = keys[i];
-                    LoadSceneRequest request = (LoadSceneRequest)m_waittingLoadSceneMapping[key];
+                    LoadSceneRequest request = (LoadSceneRequest)m_waitingLoadSceneMapping[key];
                     if (request.sceneName == sceneName)
                     {
                         request.isExpired = false;
@@ -248,13 +248,13 @@ namespace LorbeTro
 
         private LoadSceneRequest GetLoadSceneRequestByResourceId(int resourceID)
         {
-            if (m_waittingLoadSceneMapping.Count > 0)
+            if (m_waitingLoadSceneMapping.Count > 0)
             {
-                IList<string> keys = new List<string>(m_waittingLoadSceneMapping.Keys);
+                IList<string> keys = new List<string>(m_waitingLoadSceneMapping.Keys);
                 for (int i = 0; i < keys.Count; ++i)
                 {
                     string key = keys[i];
-                    LoadSceneRequest request = (LoadSceneRequest)m_waittingLoadSceneMapping[key];
+                    LoadSceneRequest request = (LoadSceneRequest)m_waitingLoadSceneMapping[key];
                     if (request.resourceID == resourceID)
                     {
                         return request;
@@ -282,7 +282,7 @@ namespace LorbeTro
             request.assetName = assetName;
             request.resourceID = resourceID;
             request.isExpired = false;
-            m_waittingLoadSceneMapping.Add(sceneName, request);
+            m_waitingLoadSceneMapping.Add(sceneName, request);
 
             ResourceManager.LoadBundleAsync(resourceID, assetName, this);
         }
@@ -296,11 +296,11 @@ namespace LorbeTro
             // 当前请求场景未激活时，标记为过期
             if (!m_activeSceneMapping.ContainsKey(sceneName))
             {
-                IList<string> keys = new List<string>(m_waittingLoadSceneMapping.Keys);
+                IList<string> keys = new List<string>(m_waitingLoadSceneMapping.Keys);
                 for (int i = 0; i < keys.Count; ++i)
                 {
                     string key = keys[i];
-                    LoadSceneRequest request = (LoadSceneRequest)m_waittingLoadSceneMapping[key];
+                    LoadSceneRequest request = (LoadSceneRequest)m_waitingLoadSceneMapping[key];
                     if (request.sceneName == sceneName)
                     {
                         request.isExpired = true;
@@ -340,11 +340,11 @@ namespace LorbeTro
 
             // Requests still pending are marked expired, so Execute releases their bundles or
             // unloads their scenes later.
-            keys = new List<string>(m_waittingLoadSceneMapping.Keys);
+            keys = new List<string>(m_waitingLoadSceneMapping.Keys);
             for (int i = 0; i < keys.Count; ++i)
             {
                 string key = keys[i];
-                LoadSceneRequest request = (LoadSceneRequest)m_waittingLoadSceneMapping[key];
+                LoadSceneRequest request = (LoadSceneRequest)m_waitingLoadSceneMapping[key];
                 request.isExpired = true;
             }
         }
@@ -396,8 +396,8 @@ namespace LorbeTro
                 Debugger.LogWarn("检测到当前场景容器中不存在名称为‘{0}’的场景实例，激活该场景对象失败！", sceneName);
                 return;
             }
-            var worldScene = (Scene)m_activeSceneMapping[sceneName];
-            UnityEngine.SceneManagement.SceneManager.SetActiveScene(worldScene);
+            var scene = (Scene)m_activeSceneMapping[sceneName];
+            UnityEngine.SceneManagement.SceneManager.SetActiveScene(scene);
         }
 
         public void FocusToView()
@@ -468,7 +468,7 @@ namespace LorbeTro
         // 当前激活场景列表
         private IDictionary<string, object> m_activeSceneMapping = null;
         // 等待加载场景列表
-        private IDictionary<string, object> m_waittingLoadSceneMapping = null;
+        private IDictionary<string, object> m_waitingLoadSceneMapping = null;
         // 已经被激活的场景名称列表
         private IList<string> m_activatedSceneList = null;
     }

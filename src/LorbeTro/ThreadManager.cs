@@ -88,12 +88,12 @@ namespace LorbeTro
             }
         }
 
-        public void QueueOnMainThread(Action taction)
+        public void QueueOnMainThread(Action action)
         {
-            QueueOnMainThread(taction, 0f);
+            QueueOnMainThread(action, 0f);
         }
 
-        public void QueueOnMainThread(Action taction, float time)
+        public void QueueOnMainThread(Action action, float time)
         {
             // Any non-zero delay, including a negative one, goes to the timed list; a negative
             // delay is due on the next Execute.
@@ -101,14 +101,14 @@ namespace LorbeTro
             {
                 lock (_delayed)
                 {
-                    _delayed.Add(new DelayedQueueItem { time = Time.time + time, action = taction });
+                    _delayed.Add(new DelayedQueueItem { time = Time.time + time, action = action });
                 }
             }
             else
             {
                 lock (_actions)
                 {
-                    _actions.Add(new NoDelayedQueueItem { action = taction });
+                    _actions.Add(new NoDelayedQueueItem { action = action });
                 }
             }
         }
