@@ -640,7 +640,7 @@ namespace LorbeTro
             Debugger.Assert(m_rootContainer);
             // Components added here are not put in the manager mapping, so Startup, Update and the
             // other loops never drive them.
-            return (T)m_rootContainer.AddComponent<T>();
+            return m_rootContainer.AddComponent<T>();
         }
 
         ///<summary>

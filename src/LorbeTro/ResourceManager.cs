@@ -337,13 +337,8 @@ namespace LorbeTro
             // stays counted, and the caller must unload it later.
             request.sharpFunction = (ab) =>
             {
-                bool abIsNil = false;
-                if (null == ab)
-                {
-                    abIsNil = true;
-                }
                 manager.AddEvent(resourceID, ab);
-                if (abIsNil)
+                if (null == ab)
                 {
                     UnloadAssetBundle(assetBundle);
                 }
@@ -654,8 +649,7 @@ namespace LorbeTro
 				// Here only the bundle path is loaded from Resources, and assetName is not used,
 				// so the clip must sit directly at the converted path.
 				string path = assetBundle.Replace('_', '/');
-				string tempPath = path;
-				UnityEngine.Object ga = Resources.Load(tempPath, typeof(AudioClip));
+				UnityEngine.Object ga = Resources.Load(path, typeof(AudioClip));
 				if (null != ga)
 				{
 					// Unlike the other loaders, manager is always used here, so a null manager
@@ -689,8 +683,7 @@ namespace LorbeTro
 			if (Environment.DEBUG_MODE)
 			{
 				string path = assetBundle.Replace('_', '/');
-				string tempPath = path;
-				ga = Resources.Load(tempPath, typeof(AudioClip)) as AudioClip;
+				ga = Resources.Load(path, typeof(AudioClip)) as AudioClip;
 				if (null != ga)
 				{
 					return ga;

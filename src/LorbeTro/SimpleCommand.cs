@@ -23,8 +23,7 @@ namespace LorbeTro {
 					// Each manager getter asks SharedInstance directly rather than going through
 					// the cached Facade property, so it works even if that property was never
 					// read.
-					Facade facade = Facade.SharedInstance();
-					m_deviceManager = facade.DeviceManager;
+					m_deviceManager = Facade.SharedInstance().DeviceManager;
 				}
 				// If the facade returns null for a manager, nothing is cached and the lookup
 				// repeats on every read.
@@ -35,8 +34,7 @@ namespace LorbeTro {
 		protected LogManager LogManager {
 			get{
 				if (null == m_logManager){
-					Facade facade = Facade.SharedInstance();
-					m_logManager = facade.LogManager;
+					m_logManager = Facade.SharedInstance().LogManager;
 				}
 				return m_logManager;
 			}
@@ -45,8 +43,7 @@ namespace LorbeTro {
 		protected LuaManager LuaManager {
 			get{
 				if (null == m_luaManager){
-					Facade facade = Facade.SharedInstance();
-					m_luaManager = facade.LuaManager;
+					m_luaManager = Facade.SharedInstance().LuaManager;
 				}
 				return m_luaManager;
 			}
@@ -55,8 +52,7 @@ namespace LorbeTro {
 		protected GuiManager GuiManager {
 			get{
 				if (null == m_guiManager){
-					Facade facade = Facade.SharedInstance();
-					m_guiManager = facade.GuiManager;
+					m_guiManager = Facade.SharedInstance().GuiManager;
 				}
 				return m_guiManager;
 			}
@@ -65,8 +61,7 @@ namespace LorbeTro {
 		protected SceneManager SceneManager {
 			get{
 				if (null == m_sceneManager){
-					Facade facade = Facade.SharedInstance();
-					m_sceneManager = facade.SceneManager;
+					m_sceneManager = Facade.SharedInstance().SceneManager;
 				}
 				return m_sceneManager;
 			}
@@ -75,8 +70,7 @@ namespace LorbeTro {
 		protected ObjectManager ObjectManager {
 			get{
 				if (null == m_objectManager){
-					Facade facade = Facade.SharedInstance();
-					m_objectManager = facade.ObjectManager;
+					m_objectManager = Facade.SharedInstance().ObjectManager;
 				}
 				return m_objectManager;
 			}
@@ -85,8 +79,7 @@ namespace LorbeTro {
 		protected TouchManager TouchManager {
 			get{
 				if (null == m_touchManager){
-					Facade facade = Facade.SharedInstance();
-					m_touchManager = facade.TouchManager;
+					m_touchManager = Facade.SharedInstance().TouchManager;
 				}
 				return m_touchManager;
 			}
@@ -95,8 +88,7 @@ namespace LorbeTro {
 		protected TimerManager TimerManager {
 			get{
 				if (null == m_timerManager){
-					Facade facade = Facade.SharedInstance();
-					m_timerManager = facade.TimerManager;
+					m_timerManager = Facade.SharedInstance().TimerManager;
 				}
 				return m_timerManager;
 			}
@@ -105,8 +97,7 @@ namespace LorbeTro {
 		protected ThreadManager ThreadManager {
 			get{
 				if (null == m_threadManager){
-					Facade facade = Facade.SharedInstance();
-					m_threadManager = facade.ThreadManager;
+					m_threadManager = Facade.SharedInstance().ThreadManager;
 				}
 				return m_threadManager;
 			}
@@ -115,8 +106,7 @@ namespace LorbeTro {
 		protected TaskManager TaskManager {
 			get{
 				if (null == m_taskManager){
-					Facade facade = Facade.SharedInstance();
-					m_taskManager = facade.TaskManager;
+					m_taskManager = Facade.SharedInstance().TaskManager;
 				}
 				return m_taskManager;
 			}
@@ -125,8 +115,7 @@ namespace LorbeTro {
 		protected NetworkManager NetworkManager {
 			get{
 				if (null == m_networkManager){
-					Facade facade = Facade.SharedInstance();
-					m_networkManager = facade.NetworkManager;
+					m_networkManager = Facade.SharedInstance().NetworkManager;
 				}
 				return m_networkManager;
 			}
@@ -135,8 +124,7 @@ namespace LorbeTro {
 		protected SoundManager SoundManager {
 			get{
 				if (null == m_soundManager){
-					Facade facade = Facade.SharedInstance();
-					m_soundManager = facade.SoundManager;
+					m_soundManager = Facade.SharedInstance().SoundManager;
 				}
 				return m_soundManager;
 			}
@@ -145,8 +133,7 @@ namespace LorbeTro {
 		protected ResourceManager ResourceManager {
 			get {
 				if (null == m_resourceManager){
-					Facade facade = Facade.SharedInstance();
-					m_resourceManager = facade.ResourceManager;
+					m_resourceManager = Facade.SharedInstance().ResourceManager;
 				}
 				return m_resourceManager;
 			}
@@ -155,8 +142,7 @@ namespace LorbeTro {
 		protected DatastreamManager DatastreamManager {
 			get{
 				if (null == m_datastreamManager){
-					Facade facade = Facade.SharedInstance();
-					m_datastreamManager = facade.DatastreamManager;
+					m_datastreamManager = Facade.SharedInstance().DatastreamManager;
 				}
 				return m_datastreamManager;
 			}
@@ -165,8 +151,7 @@ namespace LorbeTro {
 		protected DatabaseManager DatabaseManager {
 			get{
 				if (null == m_databaseManager){
-					Facade facade = Facade.SharedInstance();
-					m_databaseManager = facade.DatabaseManager;
+					m_databaseManager = Facade.SharedInstance().DatabaseManager;
 				}
 				return m_databaseManager;
 			}
